@@ -14,7 +14,7 @@ using Log;
 using LabelPrinting;
 using Settings;
 using System.Diagnostics;
-using UpdateHandler;
+using UpdateHandling;
 
 namespace MivoTor {
     public partial class FormMivoTor : Form {
@@ -456,9 +456,9 @@ namespace MivoTor {
             this._qbOn = isInQb;
 
             bool blnRotationDirChanged = false;
-            Encoder.RotationDir newRotationDir = this.m_rbCCW.Checked ? Encoder.RotationDir.CCW : Encoder.RotationDir.CW;
+            Encoder.RotationDir newRotationDir = this.m_rbCCW.Checked ? global::Encoder.RotationDir.CCW : global::Encoder.RotationDir.CW;
             int? newOutDriver = null;
-            Encoder.OutDriver newDriver = this.m_rbHTL.Checked ? Encoder.OutDriver.HTL : Encoder.OutDriver.TTL;
+            Encoder.OutDriver newDriver = this.m_rbHTL.Checked ? global::Encoder.OutDriver.HTL : global::Encoder.OutDriver.TTL;
             int? newZero = null;
             string newResolutionListEntry = null;
 

@@ -18,7 +18,7 @@ using Encoder;
 using IEPBHandling;
 using LabelPrinting;
 using Localize;
-using UpdateHandler;
+using UpdateHandling;
 using Log;
 using Settings;
 
