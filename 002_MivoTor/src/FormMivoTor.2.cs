@@ -324,7 +324,7 @@ namespace MivoTor
 
         private void SetZTypeImage(int iZType, bool blnResolutionEqual, bool blnBoth)
         {
-            string path = System.Windows.Forms.Application.StartupPath + "\\img\\" + _iEnc.getZeroTypeImageName(iZType, blnResolutionEqual);
+            string path = Path.Combine(System.Windows.Forms.Application.StartupPath, "img", _iEnc.getZeroTypeImageName(iZType, blnResolutionEqual));
             // A missing image file clears the picture instead of throwing.
             m_pbPulseMust.Image = File.Exists(path) ? Image.FromFile(path) : null;
             // Only at load is the "is" image set as well; edits change just the "must" image.

@@ -185,7 +185,7 @@ namespace MivoTor {
                     }
 
                     StringBuilder sb = new StringBuilder();
-                    sb.AppendLine("[Config]");
+                    sb.Append("[Config]\r\n");
                     sb.AppendFormat("Device Name = \"{0}\"\r\n", this._iEnc.DeviceName);
                     // The {0:0} format rounds the decimal value to a whole number.
                     sb.AppendFormat("ResolutionA = {0:0}\r\n", this.m_nupResolutionA.Value);

@@ -114,7 +114,8 @@ namespace Settings
             oTDES.IV = IV;
 
             PasswordDeriveBytes pb = new PasswordDeriveBytes(password, salt);
-            oTDES.Key = pb.CryptDeriveKey("RC2", "MD5", 128, rgbKey);
+            // the key CryptDeriveKey("RC2", "MD5", 128, ...) gives: the MD5 hash of the password (Mono lacks CryptDeriveKey)
+            oTDES.Key = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(password));
 
             try
             {
@@ -178,7 +179,8 @@ namespace Settings
             oTDES.IV = IV;
 
             PasswordDeriveBytes pb = new PasswordDeriveBytes(password, salt);
-            oTDES.Key = pb.CryptDeriveKey("RC2", "MD5", 128, rgbKey);
+            // the key CryptDeriveKey("RC2", "MD5", 128, ...) gives: the MD5 hash of the password (Mono lacks CryptDeriveKey)
+            oTDES.Key = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(password));
 
 
             MemoryStream oMSMessage = new MemoryStream(plainMessage.Length * 2);
