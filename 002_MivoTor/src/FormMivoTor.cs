@@ -465,9 +465,22 @@ namespace MivoTor
             // parameter mismatch.
             if (OpenParameterFile(pathToParamFile))
             {
+                // The notes last kept for this encoder, looked up before the new entry exists.
+                string strIndividual1, strIndividual2;
+                LogMain.getIndividuals(_iEnc.SerialNumber, out strIndividual1, out strIndividual2);
                 LogMain.createLog();
                 WriteSettings(true);
                 WriteIntoLogEntry();
+                if (cb_QB_customLog.Checked && !string.IsNullOrEmpty(Configuration.Instance.LogDir))
+                {
+                    LogMain.LogList.Last().Individual_1 = strIndividual1;
+                    LogMain.LogList.Last().Individual_2 = strIndividual2;
+                    LogMain.AddLogToXml();
+                }
+                if (cB_QB_labelAutoPrint.Checked)
+                {
+                    AutoprintLabels();
+                }
             }
             else
             {

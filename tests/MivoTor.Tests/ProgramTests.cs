@@ -1,4 +1,12 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
+using System.Linq;
 using System.Windows.Forms;
+using Log;
+using Settings;
 using Xunit;
 
 namespace MivoTor.Tests
@@ -7,21 +15,129 @@ namespace MivoTor.Tests
     public class ProgramTests
     {
         private readonly ProgramFixture m_program;
+        private readonly string m_strTemp;
 
         public ProgramTests(ProgramFixture program)
         {
             m_program = program;
+            m_program.Messages.Clear();
+            m_strTemp = Path.Combine(Path.GetTempPath(), "mivotor-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(m_strTemp);
+        }
+
+        private TabControl Tabs
+        {
+            get { return m_program.Get<TabControl>("m_tablessTabControl"); }
+        }
+
+        /// <summary>
+        /// Takes the encoder off the box and puts the one with the given e-label on.
+        /// </summary>
+        private void Reconnect(string elabel, string position = "256")
+        {
+            ProgramFixture.SetBox(elabel, encoder: "0");
+            Assert.True(ProgramFixture.WaitFor(() => Tabs.SelectedIndex == 4, 10000), "connect page not shown");
+            ProgramFixture.SetBox(elabel, position: position);
+            Assert.True(ProgramFixture.WaitFor(() => Tabs.SelectedIndex != 4, 10000), "main page not shown");
+            Tabs.SelectedIndex = 0;
+        }
+
+        private void UseLogFolder()
+        {
+            Configuration.Instance.LogDir = m_strTemp;
+            m_program.Call("InitLog");
         }
 
         [Fact]
         public void StartShowsTheConnectedEncoder()
         {
+            Reconnect(ProgramFixture.ITD2P);
+
             Assert.Equal("ITD2P", m_program.Get<TextBox>("m_tbDeviceName").Text);
             Assert.Equal("1024 ppr", m_program.Get<TextBox>("m_tbResolutionA").Text);
             Assert.Equal("TTL", m_program.Get<TextBox>("m_tbOutDriver").Text);
             Assert.Equal("90° A&B high", m_program.Get<TextBox>("m_tbZeroType").Text);
             Assert.NotNull(m_program.Get<PictureBox>("m_pbPulseMust").Image);
+            Assert.False(m_program.Get<TextBox>("m_tbSerialNumber").Visible);
             Assert.Equal("Device Name:", m_program.Get<Label>("lblDeviceName").Text);
+        }
+
+        [Fact]
+        public void AnotherEncoderKindShowsItsSerialAndArticleNumber()
+        {
+            Reconnect("EIL580P,V1.00,5000,5000,20200101,0,1,1");
+
+            Assert.Equal("EIL580P", m_program.Get<TextBox>("m_tbDeviceName").Text);
+            Assert.Equal("4711", m_program.Get<TextBox>("m_tbSerialNumber").Text);
+            Assert.Equal("02405-0001", m_program.Get<TextBox>("m_tbArticleNumber").Text);
+            Assert.Equal("180° B low", m_program.Get<TextBox>("m_tbZeroType").Text);
+            Assert.False(m_program.Get<NumericUpDown>("m_nupResolutionB").Visible);
+        }
+
+        [Fact]
+        public void UnpluggingTheBoxShowsTheConnectPageUntilItIsBack()
+        {
+            Reconnect(ProgramFixture.ITD2P);
+
+            ProgramFixture.SetBox(ProgramFixture.ITD2P, plugged: "0");
+            Assert.True(ProgramFixture.WaitFor(() => Tabs.SelectedIndex == 4, 10000));
+            Assert.True(ProgramFixture.WaitFor(() => m_program.Get<Panel>("panBoxUSB").BackColor == Color.Firebrick, 5000));
+            ProgramFixture.SetBox(ProgramFixture.ITD2P);
+            Assert.True(ProgramFixture.WaitFor(() => Tabs.SelectedIndex != 4, 15000));
+            Assert.Equal(Color.Chartreuse, m_program.Get<Panel>("panBoxUSB").BackColor);
+        }
+
+        [Fact]
+        public void WriteChangesTheEncoderAndTheProtocolKeepsIt()
+        {
+            UseLogFolder();
+            Reconnect(ProgramFixture.ITD2P);
+            m_program.Get<NumericUpDown>("m_nupResolutionA").Value = 2048;
+            m_program.Get<RadioButton>("m_rbHTL").Checked = true;
+            m_program.Get<RadioButton>("m_rbCCW").Checked = true;
+            m_program.Get<ComboBox>("m_cbZeroType").SelectedIndex = 3;
+
+            m_program.Click("b_btnWriteSettings");
+
+            Assert.Equal("ITD2P~14~,V2.10,2048,2048,20190312,3,0,0", ProgramFixture.BoxValue("elabel"));
+            Assert.Equal("2048 ppr", m_program.Get<TextBox>("m_tbResolutionB").Text);
+            Assert.Equal("HTL", m_program.Get<TextBox>("m_tbOutDriver").Text);
+            Assert.Empty(m_program.Messages);
+            FormWriteProgress progress = m_program.Get<FormWriteProgress>("_mWriteProgressForm");
+            Assert.Contains("Encoder stores the settings", Get<RichTextBox>(progress, "m_tbStatus").Text);
+            Get<TextBox>(progress, "m_tB_name").Text = "Anna";
+            Get<TextBox>(progress, "m_tB_individual_1").Text = "Lot 12";
+            Get<TextBox>(progress, "m_tB_individual_2").Text = "Line B";
+            progress.Close();
+            LogEntry entry = LogMain.getLogFromXml().Last();
+            Assert.Equal(new[] { "Anna", "Lot 12", "Line B", "2048", "HTL", "CCW" },
+                new[] { entry.User_name, entry.Individual_1, entry.Individual_2, entry.Pulses_revA, entry.Output_level, entry.Pulse_sequence });
+
+            m_program.Click("b_btnWriteSettings");
+            Assert.Equal(new[] { "No changes to write." }, m_program.Messages);
+        }
+
+        private static T Get<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+        }
+
+        [Fact]
+        public void ParameterFileOpensOnlyForItsDevice()
+        {
+            Reconnect(ProgramFixture.ITD2P);
+            string folder = Path.Combine(System.Windows.Forms.Application.StartupPath, "Standard Parameter");
+
+            Assert.False((bool)m_program.Call("OpenParameterFile", Path.Combine(folder, "HS35P_Parameter.ini")));
+            File.WriteAllText(Path.Combine(m_strTemp, "a.ini"), "[Config]\r\nDevice Name = \"ITD2P\"\r\nResolutionA = 500\r\nResolutionB = 1000\r\n" +
+                "Resolution_equal = 0\r\nDriver = \"HTL\"\r\nRotation = \"CCW\"\r\nZero = 4\r\n");
+            Assert.True((bool)m_program.Call("OpenParameterFile", Path.Combine(m_strTemp, "a.ini")));
+
+            Assert.Equal(500, m_program.Get<NumericUpDown>("m_nupResolutionA").Value);
+            Assert.Equal(1000, m_program.Get<NumericUpDown>("m_nupResolutionB").Value);
+            Assert.True(m_program.Get<RadioButton>("m_rbHTL").Checked);
+            Assert.True(m_program.Get<RadioButton>("m_rbCCW").Checked);
+            Assert.Equal("270° A or B high", m_program.Get<ComboBox>("m_cbZeroType").SelectedItem.ToString());
         }
     }
 }
