@@ -139,5 +139,76 @@ namespace MivoTor.Tests
             Assert.True(m_program.Get<RadioButton>("m_rbCCW").Checked);
             Assert.Equal("270° A or B high", m_program.Get<ComboBox>("m_cbZeroType").SelectedItem.ToString());
         }
+
+        [Fact]
+        public void QuickboardWritesLinksOfTheConnectedDeviceOnly()
+        {
+            UseLogFolder();
+            Reconnect(ProgramFixture.ITD2P);
+            string mine = Path.Combine(m_strTemp, "mine.ini");
+            File.WriteAllText(mine, "[Config]\r\nDevice Name = \"ITD2P\"\r\nResolutionA = 4096\r\nResolutionB = 4096\r\n" +
+                "Resolution_equal = 1\r\nDriver = \"TTL\"\r\nRotation = \"CW\"\r\nZero = 2\r\n");
+            string other = Path.Combine(System.Windows.Forms.Application.StartupPath, "Standard Parameter", "HS35P_Parameter.ini");
+            Configuration.Instance.Path_QB_Settings = m_strTemp;
+            m_program.Get<List<QuickBoard_Entry>>("_quickboardLinkList").Clear();
+            m_program.Get<List<QuickBoard_Entry>>("_quickboardLinkList").AddRange(new[]
+            {
+                new QuickBoard_Entry("Other", Color.Blue, other), new QuickBoard_Entry("Mine", Color.Red, mine)
+            });
+            m_program.Call("Quickboard_SaveXML");
+            m_program.Get<List<QuickBoard_Entry>>("_quickboardLinkList").Clear();
+            m_program.Call("Quickboard_LoadXML");
+            // notes kept for this serial number by an earlier write
+            LogMain.createLog();
+            LogMain.LogList.Last().Serial_number = "./.";
+            LogMain.LogList.Last().Timestamp = "01.12.2026";
+            LogMain.AddLogWithIndividualsToXml("Bob", "Order 7", "Shelf 3");
+            m_program.Get<CheckBox>("cb_QB_customLog").Checked = true;
+            m_program.Get<CheckBox>("cB_QB_labelAutoPrint").Checked = false;
+            Tabs.SelectedIndex = 2;
+
+            Button[] buttons = m_program.Get<FlowLayoutPanel>("m_fLPQuickboard").Controls.Cast<Control>()
+                .Select(panel => panel.Controls.OfType<Button>().Last()).ToArray();
+            Assert.Equal(new[] { "Mine", "Other" }, buttons.Select(b => b.Text));
+            Assert.Equal(Color.Gray, buttons[1].ForeColor);
+            buttons[1].PerformClick();
+            Assert.Equal(new[] { "The parameter file does not fit the connected encoder." }, m_program.Messages);
+            buttons[0].PerformClick();
+
+            Assert.Equal("ITD2P~14~,V2.10,4096,4096,20190312,2,1,1", ProgramFixture.BoxValue("elabel"));
+            LogEntry entry = LogMain.getLogFromXml().Last();
+            Assert.Equal(new[] { "Order 7", "Shelf 3", "4096" }, new[] { entry.Individual_1, entry.Individual_2, entry.Pulses_revA });
+            Assert.NotEmpty(m_program.Get<FlowLayoutPanel>("m_fLPQuickboardStandard").Controls);
+            m_program.Get<CheckBox>("cb_QB_customLog").Checked = false;
+        }
+
+        [Fact]
+        public void QuickboardFileOnlyTheFallbackReaderReadsIsLoaded()
+        {
+            Configuration.Instance.Path_QB_Settings = m_strTemp;
+            File.WriteAllText(Path.Combine(m_strTemp, "QuickBoardSave.xml"), "<QuickBoard_Save xmlns=\"urn:old\"><Title>t</Title><LinkList>" +
+                "<QuickBoard_Entry><m_strPath>/x/a.ini</m_strPath><title>Old</title><colorARGB>-65536</colorARGB><path>/x/a.ini</path></QuickBoard_Entry>" +
+                "</LinkList></QuickBoard_Save>");
+
+            m_program.Call("Quickboard_LoadXML");
+
+            QuickBoard_Entry entry = m_program.Get<List<QuickBoard_Entry>>("_quickboardLinkList").Single();
+            Assert.Equal(new object[] { "Old", -65536, "/x/a.ini" }, new object[] { entry.title, entry.colorARGB, entry.path });
+        }
+
+        [Fact]
+        public void PositionShowsTheShaftAndSetZeroMakesItZero()
+        {
+            Reconnect("EIL580P,V1.00,5000,5000,20200101,1,1,1", "1250");
+
+            Tabs.SelectedIndex = 3;
+            Assert.True(ProgramFixture.WaitFor(() => m_program.Get<TextBox>("m_tbImpuls").Text == "3750", 5000));
+            Assert.Equal("270°", m_program.Get<TextBox>("m_tbPosition").Text);
+            m_program.Call("tsButtonOpenParamFile_Click", null, EventArgs.Empty);
+
+            Assert.Equal(new[] { "Zero point set." }, m_program.Messages);
+            Assert.True(ProgramFixture.WaitFor(() => m_program.Get<TextBox>("m_tbImpuls").Text == "0", 5000));
+            Tabs.SelectedIndex = 0;
+        }
     }
 }
