@@ -118,7 +118,10 @@ namespace MivoTor
         /// </summary>
         private void ShowLabelEnlarged(TextboxEtikett label)
         {
-            _pBHover.Image = label.Render(label.Width * 3, label.Height * 3);
+            using (Font font = new Font(FontFamily.GenericSansSerif, label.Height / 3f, GraphicsUnit.Pixel))
+            {
+                _pBHover.Image = label.Render(label.Width * 3, label.Height * 3, font, 96);
+            }
             _pBHover.Size = _pBHover.Image.Size;
             _pBHover.Location = new Point(Math.Max(0, label.Right - _pBHover.Width), label.Top);
             if (_pBHover.Parent == null)
@@ -207,22 +210,26 @@ namespace MivoTor
         }
 
         /// <summary>
-        /// One sheet: the label at each chosen position, in millimetres from the sheet's corner.
+        /// One sheet: the label at each chosen position. The label format is in millimetres, the
+        /// page in 1/100 inch. Each label is drawn as a 300 dpi picture, since Mono's printer
+        /// graphics place text at other coordinates than pictures.
         /// </summary>
         private void printDocSettingsLabel_PrintPage(object sender, PrintPageEventArgs e)
         {
             SettingsLabel sheet = _settingsLabel;
-            e.Graphics.PageUnit = GraphicsUnit.Millimeter;
+            const float fMm = 100f / 25.4f;
+            const float fDpi = 300f;
             float fGapX = sheet.Columns > 1 ? (sheet.PageWidth - sheet.BorderLeft - sheet.BorderRight - sheet.Columns * sheet.LabelWidth) / (float)(sheet.Columns - 1) : 0;
             float fGapY = sheet.Rows > 1 ? (sheet.PageHeight - sheet.BorderTop - sheet.BorderBottom - sheet.Rows * sheet.LabelHeight) / (float)(sheet.Rows - 1) : 0;
             FontStyle style = (sheet.Bold ? FontStyle.Bold : FontStyle.Regular) | (sheet.Italic ? FontStyle.Italic : FontStyle.Regular);
-            using (Font font = new Font(sheet.FontName, sheet.FontSize, style, GraphicsUnit.Point))
+            using (Font font = new Font(sheet.FontName, sheet.FontSize / 72f * fDpi, style, GraphicsUnit.Pixel))
+            using (Bitmap label = _tBePrint.Render((int)((sheet.LabelWidth - 2) / 25.4f * fDpi), (int)((sheet.LabelHeight - 2) / 25.4f * fDpi), font, fDpi))
             {
                 foreach (PrintInfo info in _liPrintInfo.Where(p => p.Selected))
                 {
                     float x = sheet.BorderLeft + info.ColIndex * (sheet.LabelWidth + fGapX);
                     float y = sheet.BorderTop + info.RowIndex * (sheet.LabelHeight + fGapY);
-                    _tBePrint.Draw(e.Graphics, new RectangleF(x + 1, y + 1, sheet.LabelWidth - 2, sheet.LabelHeight - 2), font);
+                    e.Graphics.DrawImage(label, new RectangleF((x + 1) * fMm, (y + 1) * fMm, (sheet.LabelWidth - 2) * fMm, (sheet.LabelHeight - 2) * fMm));
                 }
             }
             e.HasMorePages = --_iPagesLeft > 0;
@@ -271,7 +278,8 @@ namespace MivoTor
         }
 
         /// <summary>
-        /// Keeps the two label previews and their buttons at the right edge of the print page.
+        /// Keeps the two label previews, their buttons and the label format's buttons at the
+        /// right edge of the print page.
         /// </summary>
         private void FormMivoTor_SizeChanged(object sender, EventArgs e)
         {
@@ -283,6 +291,10 @@ namespace MivoTor
             m_rB_design2.Left = _tBeLarge.Left - m_rB_design2.Width - 6;
             _tBeSmall.Left = m_rB_design2.Left - _tBeSmall.Width - 12;
             m_rB_design1.Left = _tBeSmall.Left - m_rB_design1.Width - 6;
+            m_btn_createPrintfile.Left = m_rB_design1.Left - m_btn_createPrintfile.Width - 12;
+            m_btn_deletePrintfile.Left = m_btn_createPrintfile.Left - m_btn_deletePrintfile.Width - 4;
+            m_btn_editPrintfile.Left = m_btn_deletePrintfile.Left - m_btn_editPrintfile.Width - 4;
+            m_cbLabels.Width = Math.Max(100, m_btn_editPrintfile.Left - m_cbLabels.Left - 12);
         }
 
         #endregion

@@ -88,7 +88,7 @@ namespace LabelPrinting
             float fLineHeight = font.GetHeight(g);
             foreach (string line in GetLines())
             {
-                g.DrawString(line, font, Brushes.Black, new RectangleF(rect.Left, y, rect.Width, fLineHeight));
+                g.DrawString(line, font, Brushes.Black, rect.Left, y);
                 y += fLineHeight;
             }
             string strContent = GetBarcodeContent();
@@ -103,13 +103,13 @@ namespace LabelPrinting
         }
 
         /// <summary>
-        /// The label as a picture of the given size.
+        /// The label as a picture of the given size and resolution, its text in the given font.
         /// </summary>
-        public Bitmap Render(int iWidth, int iHeight)
+        public Bitmap Render(int iWidth, int iHeight, Font font, float fDpi)
         {
             Bitmap bmp = new Bitmap(iWidth, iHeight);
+            bmp.SetResolution(fDpi, fDpi);
             using (Graphics g = Graphics.FromImage(bmp))
-            using (Font font = new Font(FontFamily.GenericSansSerif, iHeight / 9f, GraphicsUnit.Pixel))
             {
                 g.Clear(Color.White);
                 Draw(g, new RectangleF(2, 2, iWidth - 4, iHeight - 4), font);
