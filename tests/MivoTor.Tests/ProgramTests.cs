@@ -210,5 +210,102 @@ namespace MivoTor.Tests
             Assert.True(ProgramFixture.WaitFor(() => m_program.Get<TextBox>("m_tbImpuls").Text == "0", 5000));
             Tabs.SelectedIndex = 0;
         }
+
+        /// <summary>
+        /// Prints into pictures instead of onto paper; gives the pages.
+        /// </summary>
+        private PreviewPageInfo[] PrintToPictures(Action print)
+        {
+            PrintDocument document = m_program.Get<PrintDocument>("printDocSettingsLabel");
+            PreviewPrintController preview = new PreviewPrintController();
+            document.PrintController = preview;
+            print();
+            return preview.GetPreviewPageInfo();
+        }
+
+        private static bool HasInk(Image page, float xMm, float yMm)
+        {
+            // the pictures are in 1/100 inch
+            Bitmap bmp = new Bitmap(page);
+            int x0 = (int)(xMm / 25.4 * 100), y0 = (int)(yMm / 25.4 * 100);
+            for (int x = x0; x < x0 + 40 && x < bmp.Width; x += 2)
+                for (int y = y0; y < y0 + 30 && y < bmp.Height; y += 2)
+                    if (bmp.GetPixel(x, y).A > 0 && bmp.GetPixel(x, y).GetBrightness() < 0.5) return true;
+            return false;
+        }
+
+        [Fact]
+        public void PrintPutsTheLabelAtTheChosenPositionsForEachCopy()
+        {
+            Reconnect(ProgramFixture.ITD2P);
+            m_program.Call("tsButtonPrintLabels_Click", null, EventArgs.Empty);
+            Assert.Equal(1, Tabs.SelectedIndex);
+            Assert.Equal("A4 3x8.xml", Path.GetFileName((string)m_program.Get<ComboBox>("m_cbLabels").SelectedItem));
+            BCTableLayoutPanel positions = m_program.Get<BCTableLayoutPanel>("m_tplLabelSelection");
+            Assert.Equal(24, positions.Controls.Count);
+            m_program.Call("m_btnSelectAll_Click", null, EventArgs.Empty);
+            m_program.Call("m_btnSelectNone_Click", null, EventArgs.Empty);
+            positions.SelectPosition(0, 0);
+            positions.SelectPosition(2, 0);
+            m_program.Get<NumericUpDown>("m_nUD_NumberOfCopies").Value = 2;
+
+            PreviewPageInfo[] pages = PrintToPictures(() => m_program.Call("m_btnPrintLabel_Click", null, EventArgs.Empty));
+
+            Assert.Equal(2, pages.Length);
+            Assert.True(HasInk(pages[1].Image, 8 + 5, 15 + 10), "label 1 missing");
+            Assert.False(HasInk(pages[1].Image, 71 + 5, 15 + 10), "label 2 printed");
+            Assert.True(HasInk(pages[1].Image, 134 + 5, 15 + 10), "label 3 missing");
+            Tabs.SelectedIndex = 0;
+        }
+
+        [Fact]
+        public void PrintWithoutPositionsSaysSo()
+        {
+            Reconnect(ProgramFixture.ITD2P);
+            m_program.Call("tsButtonPrintLabels_Click", null, EventArgs.Empty);
+            m_program.Call("m_btnSelectNone_Click", null, EventArgs.Empty);
+
+            Assert.Empty(PrintToPictures(() => m_program.Call("m_btnPrintLabel_Click", null, EventArgs.Empty)));
+            Assert.Equal(new[] { "Choose at least one label position." }, m_program.Messages);
+            Tabs.SelectedIndex = 0;
+        }
+
+        [Fact]
+        public void QuickboardPrintSettingsAreStoredAndUsedForAutoprint()
+        {
+            Reconnect(ProgramFixture.ITD2P);
+            string mine = Path.Combine(m_strTemp, "mine.ini");
+            File.WriteAllText(mine, "[Config]\r\nDevice Name = \"ITD2P\"\r\nResolutionA = 300\r\nResolutionB = 300\r\n" +
+                "Resolution_equal = 1\r\nDriver = \"TTL\"\r\nRotation = \"CW\"\r\nZero = 1\r\n");
+            Tabs.SelectedIndex = 2;
+            m_program.Call("pan_QB_PrintSettings_MouseClick", null, null);
+            Assert.Equal(1, Tabs.SelectedIndex);
+            Assert.Equal("Save settings", m_program.Get<Button>("m_btnPrintLabel").Text);
+            m_program.Call("m_btnSelectNone_Click", null, EventArgs.Empty);
+            m_program.Get<BCTableLayoutPanel>("m_tplLabelSelection").SelectPosition(1, 1);
+            m_program.Get<RadioButton>("m_rB_design1").Checked = true;
+            m_program.Get<NumericUpDown>("m_nUD_NumberOfCopies").Value = 1;
+
+            m_program.Call("m_btnPrintLabel_Click", null, EventArgs.Empty);
+
+            Assert.Equal(2, Tabs.SelectedIndex);
+            Assert.Equal("1,1", LabelPrinting.AutoprintSettings.Default.LabelMatrixSelections);
+            Assert.Equal("Small", LabelPrinting.AutoprintSettings.Default.LabelDesign);
+            Assert.Equal(Color.Green, m_program.Get<Panel>("pan_QB_PrintSettings").BackColor);
+            m_program.Get<List<QuickBoard_Entry>>("_quickboardLinkList").Clear();
+            m_program.Get<List<QuickBoard_Entry>>("_quickboardLinkList").Add(new QuickBoard_Entry("Auto", Color.Red, mine));
+            m_program.Call("Quickboard_RefreshFLP");
+            m_program.Get<CheckBox>("cB_QB_labelAutoPrint").Checked = true;
+            Button link = m_program.Get<FlowLayoutPanel>("m_fLPQuickboard").Controls[0].Controls.OfType<Button>().Last();
+
+            PreviewPageInfo[] pages = PrintToPictures(link.PerformClick);
+
+            m_program.Get<CheckBox>("cB_QB_labelAutoPrint").Checked = false;
+            Assert.Equal("300", ProgramFixture.BoxValue("elabel").Split(',')[2]);
+            Assert.Single(pages);
+            Assert.True(HasInk(pages[0].Image, 71 + 5, 49 + 10), "label 5 missing");
+            Assert.False(HasInk(pages[0].Image, 8 + 5, 15 + 10), "label 1 printed");
+            Tabs.SelectedIndex = 0;
+        }
     }
 }
