@@ -475,6 +475,7 @@ namespace MivoTor
                 {
                     LogMain.LogList.Last().Individual_1 = strIndividual1;
                     LogMain.LogList.Last().Individual_2 = strIndividual2;
+                    LogMain.checkLog();
                     LogMain.AddLogToXml();
                 }
                 if (cB_QB_labelAutoPrint.Checked)

@@ -355,8 +355,9 @@ namespace MivoTor
                     return;
                 }
 
-                Log.LogMain.AddLogWithIndividualsToXml(m_tB_name.Text, m_tB_individual_1.Text, m_tB_individual_2.Text);
+                // a log deleted since the last write is made anew before the entry is added
                 Log.LogMain.checkLog();
+                Log.LogMain.AddLogWithIndividualsToXml(m_tB_name.Text, m_tB_individual_1.Text, m_tB_individual_2.Text);
             }
         }
     }

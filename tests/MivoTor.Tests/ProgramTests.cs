@@ -307,5 +307,154 @@ namespace MivoTor.Tests
             Assert.False(HasInk(pages[0].Image, 8 + 5, 15 + 10), "label 1 printed");
             Tabs.SelectedIndex = 0;
         }
+
+        /// <summary>
+        /// The cells of a BIFF2 sheet: text (LABEL) and number (NUMBER) records.
+        /// </summary>
+        private static Dictionary<string, string> ReadXls(string file)
+        {
+            Dictionary<string, string> cells = new Dictionary<string, string>();
+            using (BinaryReader reader = new BinaryReader(File.OpenRead(file)))
+            {
+                while (reader.BaseStream.Position < reader.BaseStream.Length)
+                {
+                    ushort type = reader.ReadUInt16();
+                    byte[] data = reader.ReadBytes(reader.ReadUInt16());
+                    if (data.Length < 4) continue;
+                    string cell = BitConverter.ToUInt16(data, 0) + "," + BitConverter.ToUInt16(data, 2);
+                    if (type == 0x0004) cells[cell] = System.Text.Encoding.Default.GetString(data, 8, data[7]);
+                    if (type == 0x0003) cells[cell] = BitConverter.ToDouble(data, 7).ToString();
+                }
+            }
+            return cells;
+        }
+
+        [Fact]
+        public void ProtocolIsExportedAndDeleted()
+        {
+            UseLogFolder();
+            Reconnect(ProgramFixture.ITD2P);
+            foreach (string name in new[] { "Anna", "Ben" })
+            {
+                LogMain.createLog();
+                m_program.Call("WriteIntoLogEntry");
+                LogMain.AddLogWithIndividualsToXml(name, "note of " + name, "");
+            }
+
+            m_program.Call("exportExelFileToolStripMenuItem_Click", null, EventArgs.Empty);
+
+            Dictionary<string, string> cells = ReadXls(Path.Combine(m_strTemp, "Logfile.xls"));
+            Assert.Equal("Protocol", cells["0,0"]);
+            Assert.Equal(new[] { "Individual1", "note of Anna", "Number", "1", "Editor", "Anna" },
+                new[] { cells["2,0"], cells["2,1"], cells["4,0"], cells["4,1"], cells["15,0"], cells["15,1"] });
+            Assert.Equal(new[] { "note of Ben", "2", "Ben" }, new[] { cells["17,1"], cells["19,1"], cells["30,1"] });
+
+            m_program.Call("deleteLogFileToolStripMenuItem_Click", null, EventArgs.Empty);
+            Assert.Equal(new[] { "Do you really want to delete the protocol?" }, m_program.Messages);
+            Assert.False(File.Exists(Path.Combine(m_strTemp, "Log.xml")));
+            Assert.False(File.Exists(Path.Combine(m_strTemp, "LogToView.xsl")));
+
+            LogMain.createLog();
+            m_program.Call("WriteIntoLogEntry");
+            FormWriteProgress progress = new FormWriteProgress(m_program.Form) { WritingSuccsessful = true };
+            progress.Show();
+            progress.Close();
+            Assert.Single(LogMain.getLogFromXml());
+            Assert.Contains("LogToView.xsl", File.ReadAllText(Path.Combine(m_strTemp, "Log.xml")));
+        }
+
+        [Fact]
+        public void LanguageMenuTranslatesEveryText()
+        {
+            ToolStripMenuItem languages = m_program.Get<ToolStripMenuItem>("languageToolStripMenuItem");
+            ToolStripItem german = languages.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Deutsch");
+            ToolStripItem english = languages.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "English");
+
+            languages.ShowDropDown();
+            m_program.Call("tsiLanguage_Click", german, EventArgs.Empty);
+            string[] texts = { m_program.Get<Label>("lblDeviceName").Text, m_program.Get<ToolStripMenuItem>("helpToolStripMenuItem").Text, m_program.Get<Button>("b_btnWriteSettings").Text };
+            m_program.Call("tsiLanguage_Click", english, EventArgs.Empty);
+            languages.HideDropDown();
+
+            Assert.Equal(new[] { "Gerätename:", "&Hilfe", "Einstellungen &schreiben" }, texts);
+            Assert.Equal("Device Name:", m_program.Get<Label>("lblDeviceName").Text);
+            Assert.Equal("eng", Configuration.Instance.LanguageShort);
+        }
+
+        [Fact]
+        public void LanguageFilesHoldTheSameKeys()
+        {
+            Func<string, string[]> keys = lang => System.Xml.Linq.XDocument.Load(Path.Combine(ProgramFixture.Folder, "lang_" + lang + ".xml"))
+                .Root.Elements("entry").Select(e => (string)e.Attribute("name")).OrderBy(k => k).ToArray();
+
+            Assert.Equal(keys("eng"), keys("deu"));
+        }
+
+        [Fact]
+        public void HelpOpensTheTopicInTheHelpFileOfTheLanguage()
+        {
+            string viewer = Path.Combine(m_strTemp, "viewer.sh");
+            string calls = Path.Combine(m_strTemp, "calls.txt");
+            File.WriteAllText(viewer, "#!/bin/sh\necho \"$1\" >> " + calls + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + viewer).WaitForExit();
+            Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", viewer);
+
+            m_program.Call("manualToolStripMenuItem_Click", null, EventArgs.Empty);
+            Tabs.SelectedIndex = 2;
+            m_program.Call("contextToolStripMenuItem_Click", null, EventArgs.Empty);
+            Tabs.SelectedIndex = 0;
+
+            Assert.True(ProgramFixture.WaitFor(() => File.Exists(calls) && File.ReadAllLines(calls).Length == 2, 5000));
+            string[] lines = File.ReadAllLines(calls);
+            Assert.Equal(Path.Combine(System.Windows.Forms.Application.StartupPath, "MivoTor_eng.chm") + "::/start.htm", lines[0]);
+            Assert.EndsWith("MivoTor_eng.chm::/Quickboard.htm", lines[1]);
+        }
+
+        [Fact]
+        public void AboutListsTheProgramAndItsLibraries()
+        {
+            using (FormAbout about = new FormAbout())
+            {
+                string text = string.Join("\n", about.Controls.Cast<Control>().Select(c => c.Text));
+
+                // the versions are those of the program folder: the test host's here
+                Assert.Contains("Encoder Software 1.0.0", text);
+                Assert.Contains("Encoder Software (1.0.0)\r\ntesthost.net48", text);
+                Assert.Contains(".dll: ", text);
+            }
+        }
+
+        [Fact]
+        public void TraceWindowOpensWithCtrlAltTAndShowsTraceLines()
+        {
+            m_program.Call("FormMivoTor_KeyUp", null, new KeyEventArgs(Keys.T | Keys.Control | Keys.Alt));
+            Form trace = Application.OpenForms.Cast<Form>().Last(f => f is Trace.FormTrace);
+
+            System.Diagnostics.Trace.WriteLine("a line for the trace window");
+            Application.DoEvents();
+
+            Assert.Contains("a line for the trace window", trace.Controls[0].Text);
+            trace.Close();
+        }
+
+        [Fact]
+        public void WindowSettingsAreKeptForTheNextStart()
+        {
+            System.Configuration.ApplicationSettingsBase settings = (System.Configuration.ApplicationSettingsBase)typeof(FormMivoTor).Assembly
+                .GetType("MivoTor.Properties.Settings").GetProperty("Default").GetValue(null);
+            m_program.Form.Size = new Size(900, 700);
+            m_program.Get<NumericUpDown>("m_nUD_NumberOfCopies").Value = 3;
+            m_program.Get<RadioButton>("m_rB_design2").Checked = true;
+            Tabs.SelectedIndex = 2;
+
+            m_program.Call("SaveUserSettings");
+            settings.Reload();
+            Tabs.SelectedIndex = 0;
+            m_program.Get<RadioButton>("m_rB_design1").Checked = true;
+
+            Assert.Equal(new Size(900, 700), settings["WindowSize"]);
+            Assert.Equal(new object[] { 3, 1, 2 }, new[] { settings["ChoosenCopieCount"], settings["ChoosenLabelDesign"], settings["ClosedInTab"] });
+            Assert.EndsWith("A4 3x8.xml", (string)settings["ChoosenLabelFile"]);
+        }
     }
 }
