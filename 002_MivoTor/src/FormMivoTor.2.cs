@@ -585,6 +585,9 @@ namespace MivoTor
 
         private void FormMivoTor_FormClosing(object sender, FormClosingEventArgs e)
         {
+            // Mono's Application.Exit below raises FormClosing again; the first call did the work.
+            if (e.CloseReason == CloseReason.ApplicationExitCall)
+                return;
             // Position polling stops before the box leaves configuration mode and the watchdog is
             // stopped.
             StopGetPosition();
