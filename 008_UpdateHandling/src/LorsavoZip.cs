@@ -126,7 +126,7 @@ namespace UpdateHandling
             {
                 for (int i = 0; i < strLevel.Length; i++)
                 {
-                    if (strLevel.ToCharArray()[i] == '\\')
+                    if (strLevel.ToCharArray()[i] == Path.DirectorySeparatorChar)
                     {
                         intLevel++;
                     }

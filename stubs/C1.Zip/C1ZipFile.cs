@@ -28,6 +28,7 @@ namespace C1.C1Zip
     public class C1ZipEntryCollection
     {
         private readonly ZipArchive m_archive;
+        private readonly HashSet<string> m_folders = new HashSet<string>();
 
         internal C1ZipEntryCollection(ZipArchive archive) { m_archive = archive; }
 
@@ -36,13 +37,22 @@ namespace C1.C1Zip
         public C1ZipEntry this[int index] { get { return new C1ZipEntry(m_archive.Entries[index]); } }
 
         /// <summary>
-        /// Adds a file under its name and the last pathLevel folders above it.
+        /// Adds a file under its name and the last pathLevel folders above it, with an entry for
+        /// each of those folders.
         /// </summary>
         public void Add(string fileName, int pathLevel)
         {
             string[] parts = fileName.Split('/', '\\');
-            string entryName = string.Join("/", parts.Skip(parts.Length - 1 - System.Math.Max(pathLevel, 0)));
-            m_archive.CreateEntryFromFile(fileName, entryName);
+            string[] names = parts.Skip(parts.Length - 1 - System.Math.Max(pathLevel, 0)).ToArray();
+            for (int i = 1; i < names.Length; i++)
+            {
+                string folder = string.Join("/", names.Take(i)) + "/";
+                if (m_folders.Add(folder))
+                {
+                    m_archive.CreateEntry(folder);
+                }
+            }
+            m_archive.CreateEntryFromFile(fileName, string.Join("/", names));
         }
     }
 

@@ -21,7 +21,7 @@ namespace MivoTor.Tests
         public readonly List<string> Messages = new List<string>();
         private readonly Timer m_timer = new Timer { Interval = 100 };
 
-        private static readonly string[] DataFiles = { "Config.xml", "lang_eng.xml", "lang_deu.xml", "Log.dtd", "LogToView.xsl", "img", "Labels", "Standard Parameter" };
+        private static readonly string[] DataFiles = { "Config.xml", "lang_eng.xml", "lang_deu.xml", "Log.dtd", "LogToView.xsl", "img", "Labels", "Standard Parameter", "update" };
 
         public ProgramFixture()
         {
@@ -119,7 +119,7 @@ namespace MivoTor.Tests
             IEPBHandling.IEPBWrapper.Instance.StopWatchDog(false);
             Form.Hide();
             m_timer.Stop();
-            foreach (string name in DataFiles.Concat(new[] { "QuickBoardSave.xml", "update" }))
+            foreach (string name in DataFiles.Concat(new[] { "QuickBoardSave.xml" }))
             {
                 string path = Path.Combine(Application.StartupPath, name);
                 if (Directory.Exists(path)) Directory.Delete(path, true);
