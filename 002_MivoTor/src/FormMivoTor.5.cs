@@ -1368,6 +1368,7 @@ namespace MivoTor
             // m_fLPQuickboardStandard
             //
             m_fLPQuickboardStandard.AutoScroll = true;
+            m_fLPQuickboardStandard.AutoSize = true;
             m_fLPQuickboardStandard.AutoSizeMode = AutoSizeMode.GrowAndShrink;
             m_fLPQuickboardStandard.BackColor = Color.Transparent;
             m_fLPQuickboardStandard.Dock = DockStyle.Top;

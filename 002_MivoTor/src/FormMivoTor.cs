@@ -328,7 +328,8 @@ namespace MivoTor
             if (ini.IniReadValue("Config", "Device Name").Equals(_currEncInQb))
             {
                 newButton.BackColor = Color.FromArgb(e.colorARGB);
-                newButton.ForeColor = Color.FromArgb((int)InvertColor((uint)newButton.BackColor.ToArgb()));
+                // opaque, as Windows draws text whatever the alpha byte says
+                newButton.ForeColor = Color.FromArgb(255, Color.FromArgb((int)InvertColor((uint)newButton.BackColor.ToArgb())));
                 newButton.Click += quickButton_Click;
             } else
             {
@@ -712,10 +713,10 @@ namespace MivoTor
 
             foreach (var file in fileEntries)
             {
-                var title = file.Split('\\').Last();
+                var title = Path.GetFileName(file);
                 // The last four characters are cut to drop ".ini", so "Standard.ini" is titled
                 // "Standard". These buttons are white and are not sorted.
-                var entry = new QuickBoard_Entry(title.Substring(0, file.Split('\\').Last().Length - 4), Color.White, file);
+                var entry = new QuickBoard_Entry(title.Substring(0, title.Length - 4), Color.White, file);
 
                 CreateButton(entry, index, m_fLPQuickboardStandard); //create Button etc.
                 index--;

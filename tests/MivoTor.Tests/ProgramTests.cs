@@ -178,7 +178,10 @@ namespace MivoTor.Tests
             Assert.Equal("ITD2P~14~,V2.10,4096,4096,20190312,2,1,1", ProgramFixture.BoxValue("elabel"));
             LogEntry entry = LogMain.getLogFromXml().Last();
             Assert.Equal(new[] { "Order 7", "Shelf 3", "4096" }, new[] { entry.Individual_1, entry.Individual_2, entry.Pulses_revA });
-            Assert.NotEmpty(m_program.Get<FlowLayoutPanel>("m_fLPQuickboardStandard").Controls);
+            Button[] standard = m_program.Get<FlowLayoutPanel>("m_fLPQuickboardStandard").Controls.Cast<Control>()
+                .Select(panel => panel.Controls.OfType<Button>().Last()).ToArray();
+            Assert.Equal(new[] { "EIL580P_Parameter", "HS35P_Parameter", "ITD2P.2_Parameter", "ITD2P_Parameter" }, standard.Select(b => b.Text).OrderBy(t => t));
+            Assert.Equal(255, standard.Single(b => b.Text == "ITD2P_Parameter").ForeColor.A);
             m_program.Get<CheckBox>("cb_QB_customLog").Checked = false;
         }
 
