@@ -5,6 +5,7 @@ using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using LabelPrinting;
 using Log;
 using Settings;
 using Xunit;
@@ -458,6 +459,44 @@ namespace MivoTor.Tests
             Assert.Equal(new Size(900, 700), settings["WindowSize"]);
             Assert.Equal(new object[] { 3, 1, 2 }, new[] { settings["ChoosenCopieCount"], settings["ChoosenLabelDesign"], settings["ClosedInTab"] });
             Assert.EndsWith("A4 3x8.xml", (string)settings["ChoosenLabelFile"]);
+        }
+
+        [Fact]
+        public void QuicklinkDialogRefusesEmptyFieldsAndTakenNames()
+        {
+            using (FormCreateQuicklink dialog = new FormCreateQuicklink(new List<string> { "Taken" }))
+            {
+                dialog.Show();
+                Button ok = Get<Button>(dialog, "m_btnCreateQuicklink");
+                ok.PerformClick();
+                Get<TextBox>(dialog, "m_tbQuicklinkName").Text = "Taken";
+                Get<TextBox>(dialog, "m_tbFilepicker").Text = "a.ini";
+                typeof(FormCreateQuicklink).GetField("_parafilePath", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(dialog, "/x/a.ini");
+                ok.PerformClick();
+                Assert.Null(dialog.Entry);
+                Get<TextBox>(dialog, "m_tbQuicklinkName").Text = "New";
+                ok.PerformClick();
+
+                Assert.Equal(new[] { "Please enter a name and choose a file.", "A quicklink of this name exists already." }, m_program.Messages);
+                Assert.Equal(new[] { "New", "/x/a.ini" }, new[] { dialog.Entry.title, dialog.Entry.path });
+            }
+        }
+
+        [Fact]
+        public void LabelFormatIsDeletedAfterAsking()
+        {
+            m_program.Call("tsButtonPrintLabels_Click", null, EventArgs.Empty);
+            string file = Path.Combine(Configuration.Instance.PathLabelFiles, "B 1x1.xml");
+            FormLabelFormat.WriteLabelFile(new LabelFormat("B 1x1") { font = "Arial", size = 8, orientation = "portrait" }, file);
+            m_program.Call("FillLabelList", file);
+            Assert.Equal(file, m_program.Get<ComboBox>("m_cbLabels").SelectedItem);
+
+            m_program.Call("m_btn_deletePrintfile_Click", null, EventArgs.Empty);
+
+            Assert.False(File.Exists(file));
+            Assert.Equal("Do you really want to delete:\n\n\tB 1x1", m_program.Messages.Last());
+            Assert.Equal(1, m_program.Get<ComboBox>("m_cbLabels").Items.Count);
+            Tabs.SelectedIndex = 0;
         }
     }
 }
