@@ -11,8 +11,6 @@ namespace MivoTor
     /// </summary>
     public class BCTableLayoutPanel : TableLayoutPanel
     {
-        private List<PrintInfo> m_liPrintInfo = new List<PrintInfo>();
-
         /// <summary>
         /// Lays out one checkbox per label of a sheet of iCols x iRows labels.
         /// </summary>
@@ -24,7 +22,7 @@ namespace MivoTor
             RowStyles.Clear();
             ColumnCount = iCols;
             RowCount = iRows;
-            m_liPrintInfo = new List<PrintInfo>();
+            List<PrintInfo> liPrintInfo = new List<PrintInfo>();
             for (int iCol = 0; iCol < iCols; iCol++)
             {
                 ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100f / iCols));
@@ -35,10 +33,10 @@ namespace MivoTor
                 for (int iCol = 0; iCol < iCols; iCol++)
                 {
                     PrintInfo info = new PrintInfo(iCol, iRow);
-                    m_liPrintInfo.Add(info);
+                    liPrintInfo.Add(info);
                     CheckBox cbPosition = new CheckBox
                     {
-                        Text = (m_liPrintInfo.Count).ToString(),
+                        Text = liPrintInfo.Count.ToString(),
                         Appearance = Appearance.Button,
                         TextAlign = ContentAlignment.MiddleCenter,
                         Dock = DockStyle.Fill,
@@ -53,7 +51,7 @@ namespace MivoTor
                 }
             }
             ResumeLayout();
-            return m_liPrintInfo;
+            return liPrintInfo;
         }
 
         /// <summary>
