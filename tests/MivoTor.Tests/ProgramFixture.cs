@@ -81,9 +81,17 @@ namespace MivoTor.Tests
             return true;
         }
 
+        /// <summary>
+        /// A private field of the owner's class.
+        /// </summary>
+        public static FieldInfo Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
+        }
+
         public T Get<T>(string name)
         {
-            return (T)typeof(FormMivoTor).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+            return (T)Field(Form, name).GetValue(Form);
         }
 
         public object Call(string name, params object[] args)

@@ -120,7 +120,7 @@ namespace MivoTor.Tests
 
         private static T Get<T>(object form, string name)
         {
-            return (T)form.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+            return (T)ProgramFixture.Field(form, name).GetValue(form);
         }
 
         [Fact]
@@ -471,7 +471,7 @@ namespace MivoTor.Tests
                 ok.PerformClick();
                 Get<TextBox>(dialog, "m_tbQuicklinkName").Text = "Taken";
                 Get<TextBox>(dialog, "m_tbFilepicker").Text = "a.ini";
-                typeof(FormCreateQuicklink).GetField("_parafilePath", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(dialog, "/x/a.ini");
+                ProgramFixture.Field(dialog, "_parafilePath").SetValue(dialog, "/x/a.ini");
                 ok.PerformClick();
                 Assert.Null(dialog.Entry);
                 Get<TextBox>(dialog, "m_tbQuicklinkName").Text = "New";

@@ -64,7 +64,7 @@ namespace MivoTor.Tests
             IEPBWrapper.DataWritten count = (step, message) => steps[step]++;
             IEPBWrapper.Instance.OnDataWritten += count;
             // the window shows the steps of its own writes only
-            System.Reflection.FieldInfo quickboard = typeof(FormMivoTor).GetField("_qbOn", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            System.Reflection.FieldInfo quickboard = ProgramFixture.Field(m_program.Form, "_qbOn");
             quickboard.SetValue(m_program.Form, true);
 
             bool written = IEPBWrapper.Instance.WriteData(encoder, false, null, 0, "000500", 0);
