@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using ContextHelp;
@@ -33,7 +34,7 @@ namespace MivoTor
         {
             // Only the last path segment is shown. The full path is kept in _parafilePath, so OK
             // works in edit mode without picking the file again.
-            m_tbFilepicker.Text = e.path.Split('\\').Last();
+            m_tbFilepicker.Text = Path.GetFileName(e.path);
             m_tbQuicklinkName.Text = e.title;
             _parafilePath = e.path;
             m_tbShowColor.BackColor = Color.FromArgb(e.colorARGB);
@@ -110,7 +111,7 @@ namespace MivoTor
             if (result == DialogResult.OK)
             {
                 _parafilePath = dialog.FileName;
-                m_tbFilepicker.Text = dialog.FileName.Split('\\').Last();
+                m_tbFilepicker.Text = Path.GetFileName(dialog.FileName);
             }
         }
 

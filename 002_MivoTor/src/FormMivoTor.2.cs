@@ -223,8 +223,8 @@ namespace MivoTor
                 else
                 {
                     // Tab 4 is the page shown while disconnected. A stored tab of 1 reopens on tab
-                    // 0. Coming back from tab 4 uses the tab stored at closing; otherwise the tab
-                    // open before the disconnect is used.
+                    // 0. Coming from tab 4, as at start, uses the tab stored at closing; otherwise
+                    // the tab open before the disconnect is used.
                     m_tablessTabControl.SelectedIndex = _iLastIndex == 4 ? Properties.Settings.Default.ClosedInTab : _iLastIndex;
                 }
                 fileCommandToolStripMenuItem.Enabled = true;
@@ -634,6 +634,8 @@ namespace MivoTor
                 WindowState = FormWindowState.Maximized;
             }
 
+            // The stored place wins over the designer's centring, which Mono does after Load.
+            StartPosition = FormStartPosition.Manual;
             if (Properties.Settings.Default.WindowLocation.X >= 0 && Properties.Settings.Default.WindowLocation.Y >= 0)
             {
                 Location = Properties.Settings.Default.WindowLocation;

@@ -89,7 +89,7 @@ namespace MivoTor
                     myExcelWriter.WriteCell(row, Get01(), "Date");
                     myExcelWriter.WriteCell(row++, Get01(), logEntry.Timestamp);
 
-                    myExcelWriter.WriteCell(row, Get01(), "Envoder Type");
+                    myExcelWriter.WriteCell(row, Get01(), "Encoder Type");
                     myExcelWriter.WriteCell(row++, Get01(), logEntry.EncoderType);
 
                     myExcelWriter.WriteCell(row, Get01(), "Firmware Version");
@@ -113,7 +113,7 @@ namespace MivoTor
                     myExcelWriter.WriteCell(row, Get01(), "Pulse Sequence");
                     myExcelWriter.WriteCell(row++, Get01(), logEntry.Pulse_sequence);
 
-                    myExcelWriter.WriteCell(row, Get01(), "Referenrce Pulse");
+                    myExcelWriter.WriteCell(row, Get01(), "Reference Pulse");
                     myExcelWriter.WriteCell(row++, Get01(), logEntry.Referenrce_pulse);
 
                     myExcelWriter.WriteCell(row, Get01(), "Editor");

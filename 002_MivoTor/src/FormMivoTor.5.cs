@@ -444,6 +444,7 @@ namespace MivoTor
             grpB_QB_Settings.Size = new Size(302, 103);
             grpB_QB_Settings.TabIndex = 14;
             grpB_QB_Settings.TabStop = false;
+            grpB_QB_Settings.Tag = "QB_SETTINGS";
             grpB_QB_Settings.Text = "Quickboard Settings";
             //
             // panel5

@@ -61,8 +61,8 @@ namespace MivoTor
 
         private bool _blnRunning = false;
 
-        // to catch the selcted lablelformat
-        private int _iLastIndex;
+        // the tab open before the encoder was lost; the window starts on tab 4
+        private int _iLastIndex = 4;
 
         private const int Sleep = 90;
 
@@ -405,9 +405,9 @@ namespace MivoTor
                 System.Diagnostics.Trace.WriteLine(String.Format("Unable to convert '0x{0}' to an integer.", index));
                 return;
             }
-            // The titles currently shown are passed to the dialog along with the entry being
-            // edited.
-            FormCreateQuicklink form = new FormCreateQuicklink(_quickboardLinkList[index], GetQbeNamesFromFlp()) { StartPosition = FormStartPosition.CenterParent };
+            // The titles currently shown, but the edited entry's own, are passed to the dialog
+            // along with the entry being edited.
+            FormCreateQuicklink form = new FormCreateQuicklink(_quickboardLinkList[index], GetQbeNamesFromFlp().Where(name => name != _quickboardLinkList[index].title).ToList()) { StartPosition = FormStartPosition.CenterParent };
             form.ShowDialog();
             // The list is saved and rebuilt only when the dialog returns an entry.
             if (form.Entry != null)

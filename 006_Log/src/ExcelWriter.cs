@@ -8,11 +8,13 @@ namespace Log
     /// </summary>
     public class ExcelWriter
     {
+        // a BIFF2 file's text is read in the Windows code page
+        private static readonly Encoding TextEncoding = Encoding.GetEncoding(1252);
         private readonly BinaryWriter m_writer;
 
         public ExcelWriter(Stream stream)
         {
-            m_writer = new BinaryWriter(stream, Encoding.Default);
+            m_writer = new BinaryWriter(stream, TextEncoding);
         }
 
         private void writeRecord(ushort usType, params ushort[] values)
@@ -43,7 +45,7 @@ namespace Log
         /// </summary>
         public void WriteCell(int iRow, int iCol, string strValue)
         {
-            byte[] text = Encoding.Default.GetBytes(strValue ?? "");
+            byte[] text = TextEncoding.GetBytes(strValue ?? "");
             int iLength = System.Math.Min(text.Length, 255);
             m_writer.Write((ushort)0x0004);
             m_writer.Write((ushort)(8 + iLength));

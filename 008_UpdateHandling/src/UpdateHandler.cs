@@ -187,7 +187,7 @@ namespace UpdateHandling
         private void logUpdate(string strLogFileName, string strUpdateName)
         {
             StreamWriter sw = new StreamWriter(strLogFileName, true);
-            sw.WriteLine(strUpdateName);
+            sw.Write(strUpdateName + "\r\n");
             sw.Flush();
             sw.Close();
             sw.Dispose();

@@ -18,6 +18,9 @@ namespace MivoTor.Tests
         public static readonly string Folder = AppDomain.CurrentDomain.BaseDirectory;
         public const string ITD2P = "ITD2P~14~,V2.10,1024,1024,20190312,1,1,1";
         public readonly FormMivoTor Form;
+        /// <summary>The window's place and page right after the start.</summary>
+        public readonly System.Drawing.Point StartLocation;
+        public readonly int StartPage;
         public readonly List<string> Messages = new List<string>();
         private readonly Timer m_timer = new Timer { Interval = 100 };
 
@@ -34,9 +37,19 @@ namespace MivoTor.Tests
             }
             m_timer.Tick += (sender, e) => AnswerMessageBoxes();
             m_timer.Start();
+            // the last run was closed at 60,40 on the quickboard page
+            System.Configuration.ApplicationSettingsBase settings = (System.Configuration.ApplicationSettingsBase)typeof(FormMivoTor).Assembly
+                .GetType("MivoTor.Properties.Settings").GetProperty("Default").GetValue(null);
+            settings["WindowLocation"] = new System.Drawing.Point(60, 40);
+            settings["ClosedInTab"] = 2;
+            settings.Save();
             Form = new FormMivoTor();
             Form.Show();
-            Assert.True(WaitFor(() => Get<TabControl>("m_tablessTabControl").SelectedIndex == 0, 30000), "main page not opened");
+            TabControl tabs = Get<TabControl>("m_tablessTabControl");
+            Assert.True(WaitFor(() => tabs.SelectedIndex != 4, 30000), "main page not opened");
+            StartLocation = Form.Location;
+            StartPage = tabs.SelectedIndex;
+            tabs.SelectedIndex = 0;
         }
 
         /// <summary>

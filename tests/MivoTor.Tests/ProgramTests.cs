@@ -326,7 +326,7 @@ namespace MivoTor.Tests
                     byte[] data = reader.ReadBytes(reader.ReadUInt16());
                     if (data.Length < 4) continue;
                     string cell = BitConverter.ToUInt16(data, 0) + "," + BitConverter.ToUInt16(data, 2);
-                    if (type == 0x0004) cells[cell] = System.Text.Encoding.Default.GetString(data, 8, data[7]);
+                    if (type == 0x0004) cells[cell] = System.Text.Encoding.GetEncoding(1252).GetString(data, 8, data[7]);
                     if (type == 0x0003) cells[cell] = BitConverter.ToDouble(data, 7).ToString();
                 }
             }
@@ -352,6 +352,7 @@ namespace MivoTor.Tests
             Assert.Equal(new[] { "Individual1", "note of Anna", "Number", "1", "Editor", "Anna" },
                 new[] { cells["2,0"], cells["2,1"], cells["4,0"], cells["4,1"], cells["15,0"], cells["15,1"] });
             Assert.Equal(new[] { "note of Ben", "2", "Ben" }, new[] { cells["17,1"], cells["19,1"], cells["30,1"] });
+            Assert.Equal(new[] { "Encoder Type", "Reference Pulse", "90° A&B high" }, new[] { cells["6,0"], cells["14,0"], cells["14,1"] });
 
             m_program.Call("deleteLogFileToolStripMenuItem_Click", null, EventArgs.Empty);
             Assert.Equal(new[] { "Do you really want to delete the protocol?" }, m_program.Messages);
@@ -376,11 +377,11 @@ namespace MivoTor.Tests
 
             languages.ShowDropDown();
             m_program.Call("tsiLanguage_Click", german, EventArgs.Empty);
-            string[] texts = { m_program.Get<Label>("lblDeviceName").Text, m_program.Get<ToolStripMenuItem>("helpToolStripMenuItem").Text, m_program.Get<Button>("b_btnWriteSettings").Text };
+            string[] texts = { m_program.Get<Label>("lblDeviceName").Text, m_program.Get<ToolStripMenuItem>("helpToolStripMenuItem").Text, m_program.Get<Button>("b_btnWriteSettings").Text, m_program.Get<GroupBox>("grpB_QB_Settings").Text };
             m_program.Call("tsiLanguage_Click", english, EventArgs.Empty);
             languages.HideDropDown();
 
-            Assert.Equal(new[] { "Gerätename:", "&Hilfe", "Einstellungen &schreiben" }, texts);
+            Assert.Equal(new[] { "Gerätename:", "&Hilfe", "Einstellungen &schreiben", "Quickboard-Einstellungen" }, texts);
             Assert.Equal("Device Name:", m_program.Get<Label>("lblDeviceName").Text);
             Assert.Equal("eng", Configuration.Instance.LanguageShort);
         }
@@ -444,6 +445,7 @@ namespace MivoTor.Tests
         [Fact]
         public void WindowSettingsAreKeptForTheNextStart()
         {
+            Assert.Equal(new object[] { new Point(60, 40), 2 }, new object[] { m_program.StartLocation, m_program.StartPage });
             System.Configuration.ApplicationSettingsBase settings = (System.Configuration.ApplicationSettingsBase)typeof(FormMivoTor).Assembly
                 .GetType("MivoTor.Properties.Settings").GetProperty("Default").GetValue(null);
             m_program.Form.Size = new Size(900, 700);
@@ -480,6 +482,39 @@ namespace MivoTor.Tests
                 Assert.Equal(new[] { "Please enter a name and choose a file.", "A quicklink of this name exists already." }, m_program.Messages);
                 Assert.Equal(new[] { "New", "/x/a.ini" }, new[] { dialog.Entry.title, dialog.Entry.path });
             }
+
+            // editing a link: its own name stays free, another link's name is taken
+            Configuration.Instance.Path_QB_Settings = m_strTemp;
+            List<QuickBoard_Entry> links = m_program.Get<List<QuickBoard_Entry>>("_quickboardLinkList");
+            links.Clear();
+            links.AddRange(new[] { new QuickBoard_Entry("Alpha", Color.Red, "/x/a.ini"), new QuickBoard_Entry("Beta", Color.Blue, "/x/b.ini") });
+            m_program.Call("Quickboard_RefreshFLP");
+            m_program.Messages.Clear();
+            string shownFile = null;
+            Action<string> edit = name =>
+            {
+                Timer timer = new Timer { Interval = 100 };
+                timer.Tick += (sender, e) =>
+                {
+                    FormCreateQuicklink dialog = Application.OpenForms.OfType<FormCreateQuicklink>().FirstOrDefault();
+                    if (dialog == null) return;
+                    timer.Stop();
+                    shownFile = Get<TextBox>(dialog, "m_tbFilepicker").Text;
+                    Get<TextBox>(dialog, "m_tbQuicklinkName").Text = name;
+                    Get<TextBox>(dialog, "m_tbShowColor").BackColor = Color.Green;
+                    Get<Button>(dialog, "m_btnCreateQuicklink").PerformClick();
+                    if (dialog.Entry == null) Get<Button>(dialog, "m_btnCancel").PerformClick();
+                };
+                timer.Start();
+                m_program.Call("quickButtonEdit_Click", new Button { Tag = 0 }, EventArgs.Empty);
+            };
+            edit("Alpha");
+            edit("Beta");
+
+            Assert.Equal("a.ini", shownFile);
+            Assert.Equal(new[] { "A quicklink of this name exists already." }, m_program.Messages);
+            Assert.Equal(new object[] { "Alpha", Color.Green.ToArgb(), "Beta" }, new object[] { links[0].title, links[0].colorARGB, links[1].title });
+            Assert.Contains("<title>Alpha</title>", File.ReadAllText(Path.Combine(m_strTemp, "QuickBoardSave.xml")));
         }
 
         [Fact]

@@ -101,16 +101,20 @@ namespace MivoTor.Tests
             string update = Path.Combine(System.Windows.Forms.Application.StartupPath, "update");
             string patch = Path.Combine(Path.GetTempPath(), "patch-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(patch, "docs"));
+            File.WriteAllText(Path.Combine(patch, "docs", "manual.txt"), "manual 1");
+            new LorsavoZip().zipFolder(patch, patch + "1.zip");
             File.WriteAllText(Path.Combine(patch, "docs", "manual.txt"), "manual 2");
-            new LorsavoZip().zipFolder(patch, patch + ".zip");
+            new LorsavoZip().zipFolder(patch, patch + "2.zip");
             using (SftpClient server = new SftpClient("localhost", 2222, "mivoupdate", "Upd4te-Box"))
             {
                 server.Connect();
                 if (!server.Exists("updates")) server.CreateDirectory("updates");
-                using (Stream list = new MemoryStream(System.Text.Encoding.ASCII.GetBytes("// patches\r\n" + Path.GetFileName(patch) + ".zip // docs\r\n")))
+                string name = Path.GetFileName(patch);
+                using (Stream list = new MemoryStream(System.Text.Encoding.ASCII.GetBytes("// patches\r\n" + name + "1.zip // docs\r\n" + name + "2.zip\r\n")))
                     server.UploadFile(list, "updates/versions.txt");
-                using (Stream zip = File.OpenRead(patch + ".zip"))
-                    server.UploadFile(zip, "updates/" + Path.GetFileName(patch) + ".zip");
+                foreach (string zipName in new[] { name + "1.zip", name + "2.zip" })
+                    using (Stream zip = File.OpenRead(Path.Combine(Path.GetTempPath(), zipName)))
+                        server.UploadFile(zip, "updates/" + zipName);
             }
 
             UpdateHandler.Instance = null;
@@ -120,7 +124,7 @@ namespace MivoTor.Tests
             Assert.True(UpdateHandler.Instance.prepareUpdate());
 
             Assert.Equal("manual 2", File.ReadAllText(Path.Combine(update, "worker", "docs", "manual.txt")));
-            Assert.Contains(Path.GetFileName(patch) + ".zip", File.ReadAllText(Path.Combine(update, "updates.log")));
+            Assert.Contains(Path.GetFileName(patch) + "2.zip", File.ReadAllText(Path.Combine(update, "updates.log")));
             UpdateHandler.Instance = null;
             UpdateHandler.Instance.init();
             Assert.True(ProgramFixture.WaitFor(() => UpdateHandler.Instance.UpdateAvailable.HasValue, 15000));
