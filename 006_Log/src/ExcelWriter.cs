@@ -31,6 +31,8 @@ namespace Log
         {
             // BOF: BIFF2 worksheet
             writeRecord(0x0009, 0x0002, 0x0010);
+            // XF: the one cell format the cells name (index 0); some readers skip text cells without it
+            writeRecord(0x0043, 0x0000, 0x0000);
         }
 
         public void EndWrite()
