@@ -22,6 +22,9 @@ namespace MivoTor.Tests
         public readonly System.Drawing.Point StartLocation;
         public readonly int StartPage;
         public readonly List<string> Messages = new List<string>();
+        /// <summary>The program's user settings (internal to the program).</summary>
+        public static readonly System.Configuration.ApplicationSettingsBase Settings = (System.Configuration.ApplicationSettingsBase)typeof(FormMivoTor).Assembly
+            .GetType("MivoTor.Properties.Settings").GetProperty("Default").GetValue(null);
         private readonly Timer m_timer = new Timer { Interval = 100 };
 
         private static readonly string[] DataFiles = { "Config.xml", "lang_eng.xml", "lang_deu.xml", "Log.dtd", "LogToView.xsl", "img", "Labels", "Standard Parameter", "update" };
@@ -38,11 +41,9 @@ namespace MivoTor.Tests
             m_timer.Tick += (sender, e) => AnswerMessageBoxes();
             m_timer.Start();
             // the last run was closed at 60,40 on the quickboard page
-            System.Configuration.ApplicationSettingsBase settings = (System.Configuration.ApplicationSettingsBase)typeof(FormMivoTor).Assembly
-                .GetType("MivoTor.Properties.Settings").GetProperty("Default").GetValue(null);
-            settings["WindowLocation"] = new System.Drawing.Point(60, 40);
-            settings["ClosedInTab"] = 2;
-            settings.Save();
+            Settings["WindowLocation"] = new System.Drawing.Point(60, 40);
+            Settings["ClosedInTab"] = 2;
+            Settings.Save();
             Form = new FormMivoTor();
             Form.Show();
             TabControl tabs = Get<TabControl>("m_tablessTabControl");

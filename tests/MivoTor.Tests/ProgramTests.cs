@@ -446,8 +446,7 @@ namespace MivoTor.Tests
         public void WindowSettingsAreKeptForTheNextStart()
         {
             Assert.Equal(new object[] { new Point(60, 40), 2 }, new object[] { m_program.StartLocation, m_program.StartPage });
-            System.Configuration.ApplicationSettingsBase settings = (System.Configuration.ApplicationSettingsBase)typeof(FormMivoTor).Assembly
-                .GetType("MivoTor.Properties.Settings").GetProperty("Default").GetValue(null);
+            System.Configuration.ApplicationSettingsBase settings = ProgramFixture.Settings;
             m_program.Form.Size = new Size(900, 700);
             m_program.Get<NumericUpDown>("m_nUD_NumberOfCopies").Value = 3;
             m_program.Get<RadioButton>("m_rB_design2").Checked = true;
