@@ -111,12 +111,11 @@ namespace Encoder
 		}
 
 		/// <summary>
-		/// Each resolution is written as at least four ASCII digits, e.g. 1024 and 512 give
-		/// "10240512"; values above 9999 take more digits and lengthen the data.
+		/// Five-digit ASCII per channel, enough for the maximum of 65536, e.g. 1024 and 512 give "0102400512".
 		/// </summary>
 		public override byte[] getResolutionData(int iResolutionA, int iResolutionB)
 		{
-			string strInfo = string.Format("{0:0000}{1:0000}", iResolutionA, iResolutionB);
+			string strInfo = string.Format("{0:00000}{1:00000}", iResolutionA, iResolutionB);
 			return Encoding.ASCII.GetBytes(strInfo);
 		}
 		#endregion

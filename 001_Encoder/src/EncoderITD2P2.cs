@@ -110,11 +110,11 @@ namespace Encoder
 		}
 
 		/// <summary>
-		/// Four-digit ASCII per channel, e.g. 100 and 200 give "01000200".
+		/// Five-digit ASCII per channel, enough for the maximum of 65536, e.g. 100 and 200 give "0010000200".
 		/// </summary>
 		public override byte[] getResolutionData(int iResolutionA, int iResolutionB)
 		{
-			string strInfo = string.Format("{0:0000}{1:0000}", iResolutionA, iResolutionB);
+			string strInfo = string.Format("{0:00000}{1:00000}", iResolutionA, iResolutionB);
 			return Encoding.ASCII.GetBytes(strInfo);
 		}
 		#endregion

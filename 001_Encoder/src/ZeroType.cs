@@ -67,7 +67,8 @@ namespace Encoder
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            // equal titles give equal hash codes, as Equals compares the titles
+            return m_strTitle == null ? 0 : m_strTitle.GetHashCode();
         }
 
         #endregion

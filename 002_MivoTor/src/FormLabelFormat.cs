@@ -121,7 +121,7 @@ namespace MivoTor
             doc.AppendChild(label);
             XmlElement font = doc.CreateElement("font");
             font.SetAttribute("name", format.font);
-            font.SetAttribute("size", format.size.ToString(CultureInfo.CurrentCulture));
+            font.SetAttribute("size", format.size.ToString(CultureInfo.InvariantCulture));
             label.AppendChild(font);
             XmlElement paper = doc.CreateElement("paper");
             paper.SetAttribute("width", format.paperX.ToString());

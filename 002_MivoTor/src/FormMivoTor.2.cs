@@ -95,6 +95,7 @@ namespace MivoTor
             g.TranslateTransform(-offset.X, -offset.Y);
             //draw passed in image onto graphics object
             g.DrawImage(image, new PointF(0, 0));
+            g.Dispose();
 
 
 
@@ -135,7 +136,12 @@ namespace MivoTor
                 flagNumber = true;
             }
 
-            int iValue = int.Parse(strValue);
+            // a degree sign alone or a number too long for an int leaves the arrow as well
+            int iValue;
+            if (!int.TryParse(strValue, out iValue))
+            {
+                return;
+            }
 
             if (flagNumber && (iValue <= 360 && iValue >= 0))
             {

@@ -805,6 +805,8 @@ namespace MivoTor {
                     this.exportExelFileToolStripMenuItem.Enabled = true;
                 }
             } catch(System.IO.IOException) { }
+            // a browser that is not on the machine
+            catch(System.ComponentModel.Win32Exception) { }
         }
 
         private void SetTablessTab(int tab) {

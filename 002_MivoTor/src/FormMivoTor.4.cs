@@ -274,8 +274,8 @@ namespace MivoTor
                 }
                 else
                 {
-                    //look, if parent has a tag
-                    if (c.Parent.Tag is HelpTag)
+                    //look, if parent has a tag (the form itself has no parent)
+                    if (c.Parent != null && c.Parent.Tag is HelpTag)
                     {
                         HelpTag hTag = (HelpTag)c.Parent.Tag;
 

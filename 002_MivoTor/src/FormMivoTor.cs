@@ -589,7 +589,12 @@ namespace MivoTor
                 XmlNode linkListNode = doc.DocumentElement.ChildNodes[1];
                 if (titleNode != null)
                 {
-                    retSave.Title = titleNode.ToString();
+                    retSave.Title = titleNode.InnerText;
+                }
+                // a list that was empty when saved may be left out
+                if (linkListNode == null)
+                {
+                    return retSave;
                 }
                 foreach (XmlNode n in linkListNode.ChildNodes)
                 {

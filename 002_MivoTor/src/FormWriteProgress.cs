@@ -274,31 +274,31 @@ namespace MivoTor
                 m_tbStatus.AppendText(string.Format(strMessage + "\r\n"));
                 m_tbStatus.Refresh();
                 Application.DoEvents();
-            }));
 
-            if(success != null)
-            {
-                _writingSuccsessful = (bool)success;
+                if(success != null)
+                {
+                    _writingSuccsessful = (bool)success;
                 
 
-                if(success==true )
-                {
-                    pB_status.Image = global::MivoTor.Properties.Resources.img_process_succes;
-                }
-                if(success == false)
-                {
-                    pB_status.Image = global::MivoTor.Properties.Resources.img_process_failure;
+                    if(success==true )
+                    {
+                        pB_status.Image = global::MivoTor.Properties.Resources.img_process_succes;
+                    }
+                    if(success == false)
+                    {
+                        pB_status.Image = global::MivoTor.Properties.Resources.img_process_failure;
 
-                    // On failure, a red image panel is laid over the progress bar; each failure
-                    // report adds another panel.
-                    Panel p = new Panel();
-                    p.Size = m_pbMarquee.Size;
-                    p.Location = m_pbMarquee.Location;
-                    p.BackgroundImage = global::MivoTor.Properties.Resources.redLight;
-                    Controls.Add(p);
-                    p.BringToFront();
+                        // On failure, a red image panel is laid over the progress bar; each failure
+                        // report adds another panel.
+                        Panel p = new Panel();
+                        p.Size = m_pbMarquee.Size;
+                        p.Location = m_pbMarquee.Location;
+                        p.BackgroundImage = global::MivoTor.Properties.Resources.redLight;
+                        Controls.Add(p);
+                        p.BringToFront();
+                    }
                 }
-            }
+            }));
           
         }
 

@@ -160,10 +160,9 @@ namespace LabelPrinting
                     m_strName = labelNode.Attributes["name"].Value;
                     XmlNode fontNode = labelNode.SelectSingleNode("font");
                     m_strFontName = fontNode.Attributes["name"].Value;
-                    // float.Parse and int.Parse use the current culture, so a size such as "8.5"
-                    // may be read differently, or rejected, depending on the machine's number
-                    // format.
-                    m_fFontSize = float.Parse(fontNode.Attributes["size"].Value);
+                    // The size is written with a decimal point, e.g. "8.5", whatever the machine's
+                    // number format.
+                    m_fFontSize = float.Parse(fontNode.Attributes["size"].Value, System.Globalization.CultureInfo.InvariantCulture);
                     XmlNode paperNode = labelNode.SelectSingleNode("paper");
                     m_iPageHeight = int.Parse(paperNode.Attributes["height"].Value);
                     m_iPageWidth  = int.Parse(paperNode.Attributes["width"].Value);

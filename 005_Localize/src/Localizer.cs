@@ -29,10 +29,10 @@ namespace Localize
 			// identifier.
 			try
 			{
-				FileStream fsFile = new FileStream(strFileName,FileMode.Open,FileAccess.Read);
-				m_xmlDoc.Load(fsFile);
-				fsFile.Close();
-				fsFile.Dispose();
+				using (FileStream fsFile = new FileStream(strFileName,FileMode.Open,FileAccess.Read))
+				{
+					m_xmlDoc.Load(fsFile);
+				}
 			}
 			catch
 			{
@@ -95,8 +95,7 @@ namespace Localize
 			{
 				for (int i=0;i<tsItems.Count;i++)
 				{
-					// Dropdown children are visited only when their parent item has a tag, so an
-					// untagged menu item leaves its whole submenu untranslated.
+					// Dropdown children are visited whether or not their parent item has a tag.
 					if (tsItems[i].Tag!=null)
 					{
 						if ((tsItems[i].Tag is string)&&(tsItems[i].Tag.ToString().Length>0))
@@ -109,11 +108,11 @@ namespace Localize
 						{
 							tsItems[i].Text = getLocalizedText(((ContextHelp.HelpTag)tsItems[i].Tag).TextID);
 						}
+					}
 
-						if (tsItems[i] is ToolStripMenuItem)
-						{
-							translateControls(((ToolStripMenuItem)tsItems[i]).DropDownItems);
-						}
+					if (tsItems[i] is ToolStripMenuItem)
+					{
+						translateControls(((ToolStripMenuItem)tsItems[i]).DropDownItems);
 					}
 				}
 			}

@@ -177,20 +177,20 @@ namespace Log {
                 // xsl file wasn´t found, copy it from the dtd file´s directory
                 if( !File.Exists( m_xslFilePath ) ) {
                     // The fallback stylesheet comes from the DTD's folder under the same file
-                    // name. File.Copy throws if that source is missing, and the throw skips the
-                    // load below.
+                    // name; when that is missing too, the log is still loaded below.
                     string path = Path.Combine(Path.GetDirectoryName(m_dtdFilePath), Path.GetFileName(m_xslFilePath));
-                    File.Copy(path, m_xslFilePath);
+                    if (File.Exists(path)) {
+                        File.Copy(path, m_xslFilePath);
+                    }
                 }
                 // Load XML file in memory
                 m_xDoc.Load( m_logFilePath );
                 // get amount of existing log entities
                 if(m_xDoc.SelectSingleNode("LogEntries")!=null && m_xDoc.SelectSingleNode("LogEntries").LastChild != null) {
                     // The counter continues from the last entry's Number. For example, a last
-                    // Number of "17" makes the next entry 18. Convert.ToInt16 limits this to
-                    // 32767. A larger or non-numeric value throws, and the catch leaves logCount
-                    // unchanged.
-                    logCount = Convert.ToInt16( m_xDoc.SelectSingleNode("LogEntries").LastChild.SelectSingleNode("Number").InnerText );
+                    // Number of "17" makes the next entry 18. A non-numeric value throws, and the
+                    // catch leaves logCount unchanged.
+                    logCount = Convert.ToInt32( m_xDoc.SelectSingleNode("LogEntries").LastChild.SelectSingleNode("Number").InnerText );
                 } else {
                     logCount = 0;
                 }
@@ -446,8 +446,7 @@ namespace Log {
             lEntry.Pulses_revA = node.SelectSingleNode( "Pulses_revA" ).InnerText;
             lEntry.Pulse_sequence = node.SelectSingleNode( "Pulse_sequence" ).InnerText;
             lEntry.Output_level = node.SelectSingleNode( "Output_level" ).InnerText;
-            // Number goes through Convert.ToInt16, so values above 32767 throw here as well.
-            lEntry.Number = Convert.ToInt16(  node.SelectSingleNode( "Number" ).InnerText );
+            lEntry.Number = Convert.ToInt32(  node.SelectSingleNode( "Number" ).InnerText );
             lEntry.Individual_2 = node.SelectSingleNode( "Individual_2" ).InnerText;
             lEntry.Individual_1 = node.SelectSingleNode( "Individual_1" ).InnerText;
             lEntry.Firmware_version = node.SelectSingleNode( "Firmware_version" ).InnerText;
@@ -472,7 +471,7 @@ namespace Log {
             }
 
             //search for encoder in the loaded log.xml
-            if(File.Exists(m_logFilePath) && m_xDoc!=null && m_xDoc.SelectSingleNode("LogEntries").LastChild!=null) {               
+            if(File.Exists(m_logFilePath) && m_xDoc!=null && m_xDoc.SelectSingleNode("LogEntries")!=null && m_xDoc.SelectSingleNode("LogEntries").LastChild!=null) {               
                 XmlNode findNode = null;
                 XmlNodeList lst = m_xDoc.DocumentElement.ChildNodes;
                 int i = lst.Count;

@@ -750,6 +750,9 @@ namespace Settings
 				{
 					for(int i=0; i < languages.ChildNodes.Count; i++)
 					{
+						// comments and text between the language entries are no languages
+						if(languages.ChildNodes[i].NodeType != XmlNodeType.Element)
+							continue;
 						Language languageEntry = new Language();
 						languageEntry.Short = languages.ChildNodes[i].Name;							
                         languageEntry.Name = languages.ChildNodes[i].Attributes[C_STR_SOFTWARE_NAME].Value;

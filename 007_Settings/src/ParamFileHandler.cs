@@ -15,14 +15,14 @@ namespace Settings
             SortedList<string, string> retVal = new SortedList<string, string>();
 
             //splits incoming data into lines
-            string[] strLines = strContent.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+            string[] strLines = strContent.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
 
             if (strLines != null && strLines.Length > 0)
             {
                 for (int i = 0; i < strLines.Length; i++)
                 {
                     string s = strLines[i];
-                    strTokens = s.Split('=');
+                    strTokens = s.Split(new char[] { '=' }, 2);
                     if (strTokens != null && strTokens.Length == 2)
                     {
                         if (!retVal.ContainsKey(strTokens[0].Trim().ToLower()))

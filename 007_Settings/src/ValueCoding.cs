@@ -43,9 +43,9 @@ namespace Settings
 
 
         /// <summary>
-        /// for test purposes only
+        /// key of the password crypt
         /// </summary>
-        public string KryptKey
+        private string KryptKey
         {
             get
             {
@@ -208,7 +208,7 @@ namespace Settings
         /// the encoded string has the following structure:
         /// first character => sign, if empty then no sign
         /// value before separator '_' are the numbers before the comma ',' 
-        /// value after separator '_' are the numbers after the comma
+        /// value after separator '_' are the numbers after the comma, led by a 1
         ///	
         /// the decoding has to be done completely (not only value after the comma then value before.)
         /// because when decoding only 1st value then it is not known whether then was a sign in front of it.
@@ -310,11 +310,12 @@ namespace Settings
             {
                 iOutBefore = Math.Abs(int.Parse(strValue.Substring(0, strValue.IndexOf(".")).Trim()));
 
-                iOutAfter = Math.Abs(int.Parse(strValue.Substring(strValue.IndexOf(".") + 1).Trim()));
+                //the numbers after the comma are led by a 1, so that their leading zeros are kept
+                iOutAfter = Math.Abs(int.Parse("1" + strValue.Substring(strValue.IndexOf(".") + 1).Trim()));
             }
             else
             {
-                iOutBefore = int.Parse(strValue);
+                iOutBefore = Math.Abs(int.Parse(strValue));
                 iOutAfter = 0;
             }
 
@@ -399,7 +400,7 @@ namespace Settings
             strAfter = "";
             if (!blnSetOnlyBefore)
             {
-                strAfter = this.getDecodedValue(ref aInputParts[1]);
+                strAfter = this.getDecodedValue(ref aInputParts[1]).Substring(1);
             }
 
             if (blnIsNegative)

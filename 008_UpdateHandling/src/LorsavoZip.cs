@@ -74,7 +74,10 @@ namespace UpdateHandling
                                 {
                                     delStatus(string.Format("expand file {0:s}\\{1:s} ({2:d}bytes)....", strTarget, zipEntry.FileName, zipEntry.SizeUncompressed));
                                 }
-                                expandFile(zipEntry, string.Format("{0:s}\\{1:s}", strTarget, zipEntry.FileName));
+                                if (!expandFile(zipEntry, string.Format("{0:s}\\{1:s}", strTarget, zipEntry.FileName)))
+                                {
+                                    return false;
+                                }
                             }
                         }
                     }
@@ -169,7 +172,10 @@ namespace UpdateHandling
             {
                 using (FileStream destinationStream = new FileStream(strDestinationFile, FileMode.Create, FileAccess.Write))
                 {
-                    streamCopy(destinationStream, clsEntry.OpenReader());
+                    using (Stream sourceStream = clsEntry.OpenReader())
+                    {
+                        streamCopy(destinationStream, sourceStream);
+                    }
                     destinationStream.Close();
                     destinationStream.Dispose();
                 }

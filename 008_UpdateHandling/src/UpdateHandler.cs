@@ -149,10 +149,14 @@ namespace UpdateHandling
                     {
                         return false;
                     }
-                    logUpdate(Path.Combine(Application.StartupPath, "update", "updates.log"), m_liUpdates[i]);
                     LorsavoZip clsZip = new LorsavoZip();
-                    clsZip.unzip(Path.Combine(Application.StartupPath, "update", m_liUpdates[i]), Path.Combine(Application.StartupPath, "update", "worker"), null);
+                    if (!clsZip.unzip(Path.Combine(Application.StartupPath, "update", m_liUpdates[i]), Path.Combine(Application.StartupPath, "update", "worker"), null))
+                    {
+                        return false;
+                    }
                     clsZip = null;
+                    // only an unpacked patch counts as applied
+                    logUpdate(Path.Combine(Application.StartupPath, "update", "updates.log"), m_liUpdates[i]);
                 }
                 return true;
             }

@@ -167,9 +167,9 @@ namespace USBHandling
     {
       iVendorID = 0;
       iProductID = 0;
-      // Win32_USBControllerDevice paths are scanned with '+' around the numbers, while
-      // Win32_USBHub text uses '&' and '\\'.
-      return getVendorAndProductID(strInformation,out iVendorID,out iProductID,'+','+');
+      // Win32_USBControllerDevice paths name the device as Win32_USBHub does, e.g.
+      // USB\\VID_0403&PID_6001\\..., so they are scanned with '&' and '\\' as well.
+      return getVendorAndProductID(strInformation,out iVendorID,out iProductID,'&','\\');
     }
     private bool getVendorAndProductID(string strInformation, out int iVendorID, out int iProductID, char cFirstSeparator, char cSecondSeparator)
     {

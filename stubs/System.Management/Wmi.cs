@@ -26,14 +26,13 @@ namespace System.Management
         }
 
         /// <summary>DeviceID of the box as WMI names it, e.g. USB\VID_0403&amp;PID_6001\IEPB</summary>
-        public static string BoxDeviceID(char separator)
+        public static string BoxDeviceID()
         {
             XmlDocument doc = new XmlDocument();
             doc.Load(Path.Combine(Folder, "Config.xml"));
             XmlNode box = doc.SelectSingleNode("settings/IEBP");
-            string strEnd = separator == '&' ? "\\" : "+";
-            return string.Format("USB\\VID_{0}{1}PID_{2}{3}{4}", box.Attributes["vendor"].Value, separator,
-                box.Attributes["product"].Value, strEnd, box.Attributes["desc"].Value);
+            return string.Format("USB\\VID_{0}&PID_{1}\\{2}", box.Attributes["vendor"].Value,
+                box.Attributes["product"].Value, box.Attributes["desc"].Value);
         }
     }
 
@@ -60,7 +59,7 @@ namespace System.Management
         /// <summary>Binds to the device; fails once the device is gone.</summary>
         public void Get()
         {
-            if (!UsbBus.BoxPlugged() || !ToString().Contains(UsbBus.BoxDeviceID('+')))
+            if (!UsbBus.BoxPlugged() || !ToString().Contains(UsbBus.BoxDeviceID()))
                 throw new ManagementException("Not found");
         }
 
@@ -90,7 +89,7 @@ namespace System.Management
         {
             List<ManagementBaseObject> items = new List<ManagementBaseObject>();
             if (m_strQuery.Contains("Win32_USBHub") && UsbBus.BoxPlugged())
-                items.Add(new ManagementBaseObject("Win32_USBHub.DeviceID=\"" + UsbBus.BoxDeviceID('&') + "\""));
+                items.Add(new ManagementBaseObject("Win32_USBHub.DeviceID=\"" + UsbBus.BoxDeviceID() + "\""));
             return new ManagementObjectCollection(items);
         }
 
@@ -138,7 +137,7 @@ namespace System.Management
                 if (blnNow == blnPlugged || !m_blnRunning) continue;
                 blnPlugged = blnNow;
                 ManagementBaseObject target = new ManagementBaseObject("Win32_USBControllerDevice");
-                target["Dependent"] = "Win32_PnPEntity.DeviceID=\"" + UsbBus.BoxDeviceID('+') + "\"";
+                target["Dependent"] = "Win32_PnPEntity.DeviceID=\"" + UsbBus.BoxDeviceID() + "\"";
                 ManagementBaseObject newEvent = new ManagementBaseObject(blnNow ? "__InstanceCreationEvent" : "__InstanceDeletionEvent");
                 newEvent["TargetInstance"] = target;
                 EventArrived?.Invoke(this, new EventArrivedEventArgs { NewEvent = newEvent });

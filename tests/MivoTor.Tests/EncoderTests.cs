@@ -54,6 +54,8 @@ namespace MivoTor.Tests
             Assert.Equal((byte)'p', itd.ZeroTypeCommand);
             Assert.Equal((byte)'r', eil.ZeroTypeCommand);
             Assert.Equal("40961024", System.Text.Encoding.ASCII.GetString(itd.getResolutionData(4096, 1024)));
+            // fixed five-digit fields up to the maximum
+            Assert.Equal("1000001024", System.Text.Encoding.ASCII.GetString(new EncoderITD2P2().getResolutionData(10000, 1024)));
         }
     }
 }

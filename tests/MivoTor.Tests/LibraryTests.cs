@@ -35,16 +35,20 @@ namespace MivoTor.Tests
             Assert.NotEqual(value, coded);
             // decoded with a decimal comma
             Assert.Equal("-12,5", ValueCoding.Instance.decode(ref coded));
+            // a whole negative number and a fraction with a leading zero
+            string whole = "-5", small = "1.05";
+            string codedWhole = ValueCoding.Instance.encode(ref whole), codedSmall = ValueCoding.Instance.encode(ref small);
+            Assert.Equal(new[] { "-5", "1,05" }, new[] { ValueCoding.Instance.decode(ref codedWhole), ValueCoding.Instance.decode(ref codedSmall) });
             Assert.Equal("Upd4te-Box", ValueCoding.Instance.dekryptPWD("sKWrHaedt93r1Tx7B99NzwA="));
         }
 
         [Fact]
         public void ParameterFileIsReadAsLowerCaseKeysWithoutQuotes()
         {
-            SortedList<string, string> pairs = new ParamFileHandler().getKeyValuePairs("[Config]\r\nDevice Name = \"HS35P\"\r\nZero = 2\r\nbroken line\r\nZero = 3\r\n");
+            SortedList<string, string> pairs = new ParamFileHandler().getKeyValuePairs("[Config]\r\nDevice Name = \"HS35P\"\r\nZero = 2\r\nbroken line\r\nZero = 3\r\nKey = YWI=\r\n");
 
-            Assert.Equal(new[] { "device name", "zero" }, pairs.Keys);
-            Assert.Equal(new[] { "HS35P", "2" }, pairs.Values);
+            Assert.Equal(new[] { "device name", "key", "zero" }, pairs.Keys);
+            Assert.Equal(new[] { "HS35P", "YWI=", "2" }, pairs.Values);
             Assert.Equal(0, new ParamFileHandler().getIntValue("x"));
         }
 
@@ -117,6 +121,19 @@ namespace MivoTor.Tests
             Assert.Equal(new object[] { "Mini", "landscape", 7f, true, false }, new object[] { label.Name, label.Orientation, label.FontSize, label.Italic, label.Bold });
             Assert.Equal(new[] { 100, 150, 1, 2, 3, 4, 2, 5, 48, 29 }, new[] { label.PageWidth, label.PageHeight, label.BorderLeft, label.BorderRight,
                 label.BorderTop, label.BorderBottom, label.Columns, label.Rows, label.LabelWidth, label.LabelHeight });
+            // a fractional size on a machine with a decimal comma
+            File.WriteAllText(file, File.ReadAllText(file).Replace("size=\"7\"", "size=\"8.5\""));
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Assert.True(label.readDefinitions(file));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Assert.Equal(8.5f, label.FontSize);
             File.WriteAllText(file, "<label name=\"x\"><font name=\"Arial\" /></label>");
             Assert.False(label.readDefinitions(file));
         }
@@ -150,6 +167,9 @@ namespace MivoTor.Tests
             Assert.Equal("A", File.ReadAllText(Path.Combine(m_strTemp, "out", "a.txt")));
             Assert.Equal("B", File.ReadAllText(Path.Combine(m_strTemp, "out", "docs", "b.txt")));
             Assert.False(new LorsavoZip().unzip(Path.Combine(m_strTemp, "missing.zip"), Path.Combine(m_strTemp, "out"), null));
+            // a file that can't be written, here because a folder has its name, fails the unzip
+            Directory.CreateDirectory(Path.Combine(m_strTemp, "taken", "a.txt"));
+            Assert.False(new LorsavoZip().unzip(zip, Path.Combine(m_strTemp, "taken"), null));
         }
 
         [Fact]
