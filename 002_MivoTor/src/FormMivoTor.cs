@@ -59,7 +59,7 @@ namespace MivoTor
         // Thread for multithreaded access to the _threadGetPositions
         private Thread _threadGetPositions;
 
-        private bool _blnRunning = false;
+        private volatile bool _blnRunning = false;
 
         // the tab open before the encoder was lost; the window starts on tab 4
         private int _iLastIndex = 4;
@@ -520,9 +520,10 @@ namespace MivoTor
             var save = new QuickBoardSave { Title = savePath, LinkList = _quickboardLinkList };
             var serializer = new XmlSerializer(typeof(QuickBoardSave));
             // Overwrites any existing save file.
-            var writer = new StreamWriter(savePath);
-            serializer.Serialize(writer, save);
-            writer.Close();
+            using (var writer = new StreamWriter(savePath))
+            {
+                serializer.Serialize(writer, save);
+            }
         }
 
         private void Quickboard_LoadXML()
@@ -795,13 +796,14 @@ namespace MivoTor
         }
 
         /// <summary>
-        /// Signals the get position thread to stop at the next iteration.
+        /// Signals the get position thread to stop at the next iteration and waits for it.
         /// </summary>
         private void StopGetPosition()
         {
-            // The thread is not joined here. It finishes its current read and sleep before it sees
-            // the flag, which can take about 90 ms or more.
+            // The thread is joined, so that it has finished its current read and sleep (about 90 ms
+            // or more) before a new one can be started.
             _blnRunning = false;
+            _threadGetPositions?.Join();
         }
 
         private void GetPosition()
