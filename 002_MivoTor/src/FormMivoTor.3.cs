@@ -206,11 +206,11 @@ namespace MivoTor {
 
                     if(dialog.ShowDialog() == DialogResult.OK) {
                         // Encoding.Default writes in the system ANSI code page.
-                        StreamWriter writer = new StreamWriter(dialog.FileName, false, Encoding.Default);
-
-                        writer.Write(sb.ToString());
-                        writer.Flush();
-                        writer.Close();
+                        using(StreamWriter writer = new StreamWriter(dialog.FileName, false, Encoding.Default)) {
+                            writer.Write(sb.ToString());
+                            writer.Flush();
+                            writer.Close();
+                        }
 
                         MessageBox.Show("Parameter File successfully saved", Properties.Resources.Applicationname);
                     }

@@ -55,12 +55,13 @@ namespace MivoTor
 
         private void exportExelFileToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            FileStream fileStream = null;
             try
             {
 
                 // FileMode.Create overwrites any earlier export of the same name, so only the
                 // latest log is ever on disk.
-                FileStream fileStream = new FileStream(Configuration.Instance.LogDir + "\\Logfile.xls", FileMode.Create);
+                fileStream = new FileStream(Configuration.Instance.LogDir + "\\Logfile.xls", FileMode.Create);
 
 
                 ExcelWriter myExcelWriter = new ExcelWriter(fileStream);
@@ -136,6 +137,7 @@ namespace MivoTor
             }
             catch (Exception)
             {
+                fileStream?.Close();
             }
         }
 
