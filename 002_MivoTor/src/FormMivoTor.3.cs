@@ -208,8 +208,6 @@ namespace MivoTor {
                         // Encoding.Default writes in the system ANSI code page.
                         using(StreamWriter writer = new StreamWriter(dialog.FileName, false, Encoding.Default)) {
                             writer.Write(sb.ToString());
-                            writer.Flush();
-                            writer.Close();
                         }
 
                         MessageBox.Show("Parameter File successfully saved", Properties.Resources.Applicationname);
