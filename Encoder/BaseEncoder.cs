@@ -322,8 +322,7 @@ namespace Encoder
 			// is it none at all?
 			if (string.IsNullOrEmpty(strELabel))
 				return false;
-			string strValue = strELabel;
-			string[] cValues = strValue.Split(',');
+			string[] cValues = strELabel.Split(',');
 			// and here we want to have all entries present - or none at all
 			if (cValues.Length < 8)
 				return false;

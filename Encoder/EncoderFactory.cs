@@ -49,8 +49,7 @@ namespace Encoder
             // the encoder rejects.
             if (strELabel != null && strELabel.Trim().Length > 0)
             {
-                string strLabels = strELabel;
-                string[] cElabels = strLabels.Split(',');
+                string[] cElabels = strELabel.Split(',');
                 if (cElabels != null && cElabels.Length >= 1)
                 {
                     IEncoder theEncoder = null;

@@ -5,18 +5,18 @@ namespace LabelPrinting
 {
     public class SettingsLabel
     {
-        private bool m_iItalic;
+        private bool m_blnItalic;
         public bool Italic
         {
-            get { return m_iItalic; }
-            set { m_iItalic = value;  }
+            get { return m_blnItalic; }
+            set { m_blnItalic = value;  }
         }
 
-        private bool m_iBold;
+        private bool m_blnBold;
         public bool Bold
         {
-            get { return m_iBold; }
-            set { m_iBold = value;  }
+            get { return m_blnBold; }
+            set { m_blnBold = value;  }
         }
 
 
@@ -185,12 +185,12 @@ namespace LabelPrinting
                     {
                         // Convert.ToBoolean accepts only "true" or "false" in any letter case; a
                         // value such as "1" or "yes" throws, which makes the method return false.
-                        m_iItalic = Convert.ToBoolean (paperNode.Attributes["italic"].Value);
+                        m_blnItalic = Convert.ToBoolean (paperNode.Attributes["italic"].Value);
                     }
 
                     if (paperNode.Attributes["bold"] != null)
                     {
-                        m_iBold = Convert.ToBoolean(paperNode.Attributes["bold"].Value);
+                        m_blnBold = Convert.ToBoolean(paperNode.Attributes["bold"].Value);
                     }
                 }
                 return true;

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 using ContextHelp;
 using Localize;
-using Settings;
 
 namespace MivoTor
 {
@@ -100,7 +99,6 @@ namespace MivoTor
 
         private void m_btnSelectParameterfile_Click(object sender, EventArgs e)
         {
-            new ParamFileHandler();
             var dialog = new OpenFileDialog
             {
                 Filter = "*.ini|*.ini",

@@ -315,12 +315,12 @@ namespace MivoTor {
                     // The Tag holds the same key as the text lookup.
                     this.tsButton1.Tag = "BTN_OPEN_PARAMETERFILE";
                     this.tsButton1.Text = Localizer.Instance.getLocalizedText("BTN_OPEN_PARAMETERFILE");
-                    this.tsButton1.Image = (Image)this._imgOpenParameterFile;
+                    this.tsButton1.Image = this._imgOpenParameterFile;
 
                     this.tsButton2.Visible = true;
                     this.tsButton2.Tag = "SAVE_PARAMFILE";
                     this.tsButton2.Text = Localizer.Instance.getLocalizedText("SAVE_PARAMFILE");
-                    this.tsButton2.Image = (Image)this._imgSaveParameterFile;
+                    this.tsButton2.Image = this._imgSaveParameterFile;
                     this.grpB_QB_Settings.Visible = false;
 
                     this.tsButton3.Visible = true;
@@ -339,7 +339,7 @@ namespace MivoTor {
 
                     this.tsButton1.Tag = "BTN_OPEN_LABELDIR";
                     this.tsButton1.Text = Localizer.Instance.getLocalizedText("BTN_OPEN_LABELDIR");
-                    this.tsButton1.Image = (Image)this._imgOpenParameterFile;
+                    this.tsButton1.Image = this._imgOpenParameterFile;
 
                     this.tsButton2.Visible = false;
                     this.grpB_QB_Settings.Visible = false;
@@ -354,12 +354,12 @@ namespace MivoTor {
 
                     this.tsButton1.Tag = "BTN_CREATEBUTTON";
                     this.tsButton1.Text = Localizer.Instance.getLocalizedText("BTN_CREATEBUTTON");
-                    this.tsButton1.Image = (Image)this._imgAddButton;
+                    this.tsButton1.Image = this._imgAddButton;
 
                     this.tsButton2.Visible = true;
                     this.tsButton2.Tag = "BTN_OPEN_QB_DIR";
                     this.tsButton2.Text = Localizer.Instance.getLocalizedText("BTN_OPEN_QB_DIR");
-                    this.tsButton2.Image = (Image)this._imgOpenParameterFile;
+                    this.tsButton2.Image = this._imgOpenParameterFile;
 
                     this.grpB_QB_Settings.Visible = true;
 
@@ -372,7 +372,7 @@ namespace MivoTor {
 
                     this.tsButton1.Tag = "BTN_SETZERO";
                     this.tsButton1.Text = Localizer.Instance.getLocalizedText("BTN_SETZERO");
-                    this.tsButton1.Image = (Image)this._imgZero;
+                    this.tsButton1.Image = this._imgZero;
 
                     this.tsButton2.Visible = false;
                     this.grpB_QB_Settings.Visible = false;
@@ -548,7 +548,7 @@ namespace MivoTor {
                 this._mWriteProgressForm.Location = new System.Drawing.Point(this.Left + this.Width / 2 - this._mWriteProgressForm.Width / 2, this.Top + this.Height / 2 - this._mWriteProgressForm.Height / 2);
                 // Called once before the write and once after it, so the OK button's state is
                 // flipped only while writing.
-                this._mWriteProgressForm.ToogleBtnOk();
+                this._mWriteProgressForm.ToggleBtnOk();
                 this._mWriteProgressForm.Show(this);
 
                 // The main form stays disabled until the progress form closes; its FormClosing
@@ -562,7 +562,7 @@ namespace MivoTor {
                     this.ReadSettings();
                     this._mWriteProgressForm.Actualize(4, Localizer.Instance.getLocalizedText("MSG_DATA_WRITTEN"), true);
                 } else {
-                    this._mWriteProgressForm.WritingSuccsessful = false;
+                    this._mWriteProgressForm.WritingSuccessful = false;
                     this._mWriteProgressForm.Actualize(4, "", false);
                 }
 
@@ -573,7 +573,7 @@ namespace MivoTor {
 
                 this.Cursor = System.Windows.Forms.Cursors.Default;
                 this._mWriteProgressForm.Cursor = System.Windows.Forms.Cursors.Default;
-                this._mWriteProgressForm.ToogleBtnOk();
+                this._mWriteProgressForm.ToggleBtnOk();
 
 
             } else {
@@ -660,8 +660,8 @@ namespace MivoTor {
             // Ctrl+Alt+T opens the trace window.
             if(e.KeyCode == Keys.T && e.Control && e.Alt) {
                 //Tracing
-                Trace.FormTrace tracform = new Trace.FormTrace();
-                tracform.Show();
+                Trace.FormTrace formTrace = new Trace.FormTrace();
+                formTrace.Show();
                 return;
             }
 

@@ -76,49 +76,49 @@ namespace MivoTor
                 foreach (Log.LogEntry logEntry in LogMain.getLogFromXml())
                 {
 
-                    myExcelWriter.WriteCell(row, Get01(), "Individual1");
+                    myExcelWriter.WriteCell(row, GetNextColumn(), "Individual1");
                     // The label and its value share one row, and the row only advances after the
                     // value is written.
-                    myExcelWriter.WriteCell(row++, Get01(), logEntry.Individual_1);
+                    myExcelWriter.WriteCell(row++, GetNextColumn(), logEntry.Individual_1);
 
-                    myExcelWriter.WriteCell(row, Get01(), "Individual2");
-                    myExcelWriter.WriteCell(row++, Get01(), logEntry.Individual_2);
+                    myExcelWriter.WriteCell(row, GetNextColumn(), "Individual2");
+                    myExcelWriter.WriteCell(row++, GetNextColumn(), logEntry.Individual_2);
 
-                    myExcelWriter.WriteCell(row, Get01(), "Number");
-                    myExcelWriter.WriteCell(row++, Get01(), logEntry.Number);
+                    myExcelWriter.WriteCell(row, GetNextColumn(), "Number");
+                    myExcelWriter.WriteCell(row++, GetNextColumn(), logEntry.Number);
 
-                    myExcelWriter.WriteCell(row, Get01(), "Date");
-                    myExcelWriter.WriteCell(row++, Get01(), logEntry.Timestamp);
+                    myExcelWriter.WriteCell(row, GetNextColumn(), "Date");
+                    myExcelWriter.WriteCell(row++, GetNextColumn(), logEntry.Timestamp);
 
-                    myExcelWriter.WriteCell(row, Get01(), "Encoder Type");
-                    myExcelWriter.WriteCell(row++, Get01(), logEntry.EncoderType);
+                    myExcelWriter.WriteCell(row, GetNextColumn(), "Encoder Type");
+                    myExcelWriter.WriteCell(row++, GetNextColumn(), logEntry.EncoderType);
 
-                    myExcelWriter.WriteCell(row, Get01(), "Firmware Version");
-                    myExcelWriter.WriteCell(row++, Get01(), logEntry.Firmware_version);
+                    myExcelWriter.WriteCell(row, GetNextColumn(), "Firmware Version");
+                    myExcelWriter.WriteCell(row++, GetNextColumn(), logEntry.Firmware_version);
 
-                    myExcelWriter.WriteCell(row, Get01(), "Serial Number");
-                    myExcelWriter.WriteCell(row++, Get01(), logEntry.Serial_number);
+                    myExcelWriter.WriteCell(row, GetNextColumn(), "Serial Number");
+                    myExcelWriter.WriteCell(row++, GetNextColumn(), logEntry.Serial_number);
 
-                    myExcelWriter.WriteCell(row, Get01(), "Article Number");
-                    myExcelWriter.WriteCell(row++, Get01(), logEntry.Article_number);
+                    myExcelWriter.WriteCell(row, GetNextColumn(), "Article Number");
+                    myExcelWriter.WriteCell(row++, GetNextColumn(), logEntry.Article_number);
 
-                    myExcelWriter.WriteCell(row, Get01(), "Pulses revA");
-                    myExcelWriter.WriteCell(row++, Get01(), logEntry.Pulses_revA);
+                    myExcelWriter.WriteCell(row, GetNextColumn(), "Pulses revA");
+                    myExcelWriter.WriteCell(row++, GetNextColumn(), logEntry.Pulses_revA);
 
-                    myExcelWriter.WriteCell(row, Get01(), "Pulses revB");
-                    myExcelWriter.WriteCell(row++, Get01(), logEntry.Pulses_revB);
+                    myExcelWriter.WriteCell(row, GetNextColumn(), "Pulses revB");
+                    myExcelWriter.WriteCell(row++, GetNextColumn(), logEntry.Pulses_revB);
 
-                    myExcelWriter.WriteCell(row, Get01(), "Output Level");
-                    myExcelWriter.WriteCell(row++, Get01(), logEntry.Output_level);
+                    myExcelWriter.WriteCell(row, GetNextColumn(), "Output Level");
+                    myExcelWriter.WriteCell(row++, GetNextColumn(), logEntry.Output_level);
 
-                    myExcelWriter.WriteCell(row, Get01(), "Pulse Sequence");
-                    myExcelWriter.WriteCell(row++, Get01(), logEntry.Pulse_sequence);
+                    myExcelWriter.WriteCell(row, GetNextColumn(), "Pulse Sequence");
+                    myExcelWriter.WriteCell(row++, GetNextColumn(), logEntry.Pulse_sequence);
 
-                    myExcelWriter.WriteCell(row, Get01(), "Reference Pulse");
-                    myExcelWriter.WriteCell(row++, Get01(), logEntry.Referenrce_pulse);
+                    myExcelWriter.WriteCell(row, GetNextColumn(), "Reference Pulse");
+                    myExcelWriter.WriteCell(row++, GetNextColumn(), logEntry.Referenrce_pulse);
 
-                    myExcelWriter.WriteCell(row, Get01(), "Editor");
-                    myExcelWriter.WriteCell(row++, Get01(), logEntry.User_name);
+                    myExcelWriter.WriteCell(row, GetNextColumn(), "Editor");
+                    myExcelWriter.WriteCell(row++, GetNextColumn(), logEntry.User_name);
 
                     row++;
 
@@ -142,20 +142,20 @@ namespace MivoTor
         }
 
         /// <summary>
-        /// Alternates 0, 1, 0, 1 on successive calls through the static _i01. Every WriteCell pair
+        /// Alternates 0, 1, 0, 1 on successive calls through the static _iNextColumn. Every WriteCell pair
         /// below relies on this, so calls must always come in pairs for labels to stay in column 0
         /// and values in column 1. An unpaired call swaps the columns of every later row.
         /// </summary>
-        private static int Get01()
+        private static int GetNextColumn()
         {
-            if (_i01 == 0)
+            if (_iNextColumn == 0)
             {
-                _i01 = 1;
-                return _i01 - 1;
+                _iNextColumn = 1;
+                return _iNextColumn - 1;
             }
 
-            _i01 = 0;
-            return _i01 + 1;
+            _iNextColumn = 0;
+            return _iNextColumn + 1;
         }
 
         #region Event Handlers
@@ -180,9 +180,9 @@ namespace MivoTor
             {
             String culture = Configuration.Instance.LanguageShort;
 
-            String m_strHelpFile = Configuration.Instance.getHelpFile(culture);
+            String strHelpFile = Configuration.Instance.getHelpFile(culture);
 
-                Help.ShowHelp(this, m_strHelpFile, "Quickboard.htm");
+                Help.ShowHelp(this, strHelpFile, "Quickboard.htm");
 
             }
             else
@@ -243,8 +243,8 @@ namespace MivoTor
                 inHelpMode = false;
 
                 //show context help
-                String m_strHelpFile = Configuration.Instance.getHelpFile(this._strLanguageShort);
-                Help.ShowHelp(this, m_strHelpFile, HelpNavigator.Topic, "start.htm");
+                String strHelpFile = Configuration.Instance.getHelpFile(this._strLanguageShort);
+                Help.ShowHelp(this, strHelpFile, HelpNavigator.Topic, "start.htm");
             }
        }
 
@@ -267,8 +267,8 @@ namespace MivoTor
                         HelpTag hTag = (HelpTag)c.Tag;
 
                         //show context help
-                        String m_strHelpFile = Configuration.Instance.getHelpFile(this._strLanguageShort);
-                        Help.ShowHelp(this, m_strHelpFile, HelpNavigator.Topic, hTag.TagID);
+                        String strHelpFile = Configuration.Instance.getHelpFile(this._strLanguageShort);
+                        Help.ShowHelp(this, strHelpFile, HelpNavigator.Topic, hTag.TagID);
 
                         // Signal that processing for help has been done, in order to prevent other help messages.
                         bValid = true;
@@ -282,8 +282,8 @@ namespace MivoTor
                         HelpTag hTag = (HelpTag)c.Parent.Tag;
 
                         //show context help
-                        String m_strHelpFile = Configuration.Instance.CHMHelp.Replace("$lang$", this._strLanguageShort);
-                        Help.ShowHelp(this, m_strHelpFile, HelpNavigator.Topic, hTag.TagID);
+                        String strHelpFile = Configuration.Instance.CHMHelp.Replace("$lang$", this._strLanguageShort);
+                        Help.ShowHelp(this, strHelpFile, HelpNavigator.Topic, hTag.TagID);
 
                         // Signal that processing for help has been done, in order to prevent other help messages.
                         bValid = true;
@@ -294,9 +294,9 @@ namespace MivoTor
             // When no tag gave a topic, the start page is shown so the request always opens help.
             if (!bValid)
             {
-                String m_strHelpFile = Configuration.Instance.getHelpFile(this._strLanguageShort);
+                String strHelpFile = Configuration.Instance.getHelpFile(this._strLanguageShort);
 
-                Help.ShowHelp(this, m_strHelpFile, HelpNavigator.Topic, "start.htm");
+                Help.ShowHelp(this, strHelpFile, HelpNavigator.Topic, "start.htm");
 
             }
 

@@ -88,7 +88,7 @@ namespace MivoTor
         private bool _qbOn;
         private FormWriteProgress _mWriteProgressForm;
         private bool _dirChanged;
-        private static int _i01;
+        private static int _iNextColumn;
         private bool inHelpMode;
         private SettingsLabel _settingsLabel;
         private PrinterSettings _printerSettings;
@@ -577,14 +577,14 @@ namespace MivoTor
             Quickboard_RefreshFLP();
         }
 
-        private static QuickBoardSave ParseXml(string path, string shouldCall)
+        private static QuickBoardSave ParseXml(string path, string rootName)
         {
             XmlDocument doc = new XmlDocument();
             // No external resources such as DTDs are fetched while loading.
             doc.XmlResolver = null;
             doc.Load(path);
             QuickBoardSave retSave = new QuickBoardSave();
-            if (doc.DocumentElement != null && doc.DocumentElement.Name.Equals(shouldCall))
+            if (doc.DocumentElement != null && doc.DocumentElement.Name.Equals(rootName))
             {
                 XmlNode titleNode = doc.DocumentElement.ChildNodes[0];
                 XmlNode linkListNode = doc.DocumentElement.ChildNodes[1];
@@ -692,7 +692,7 @@ namespace MivoTor
             pan_QB_PrintSettings.BackColor = _havePrintSettings ? Color.Green : Color.Firebrick;
         }
 
-        private void IntitCustomLog()
+        private void InitCustomLog()
         {
             //custom log is enabled
             cb_QB_customLog.Checked = Properties.Settings.Default.CustomLogEnabled;
@@ -769,10 +769,10 @@ namespace MivoTor
             return color;
         }
 
-        private void InitQickBoard()
+        private void InitQuickBoard()
         {
             InitAutoprint();
-            IntitCustomLog();
+            InitCustomLog();
         }
 
 

@@ -235,7 +235,7 @@ namespace MivoTor
         private Label m_lbl_name;
         private readonly FormMivoTor _mainForm;
         private RichTextBox m_tbStatus;
-        private bool _writingSuccsessful;
+        private bool _writingSuccessful;
         private PictureBox pB_status;
 
 
@@ -248,9 +248,9 @@ namespace MivoTor
         /// <summary>
         /// Write-only; also updated by Actualize when a result is passed.
         /// </summary>
-        public bool WritingSuccsessful
+        public bool WritingSuccessful
         {
-            set { _writingSuccsessful = value; }
+            set { _writingSuccessful = value; }
         }
 
         private void WriteProgressForm_Load(object sender, EventArgs e)
@@ -277,7 +277,7 @@ namespace MivoTor
 
                 if(success != null)
                 {
-                    _writingSuccsessful = (bool)success;
+                    _writingSuccessful = (bool)success;
                 
 
                     if(success==true )
@@ -306,7 +306,7 @@ namespace MivoTor
         /// Calls must come in pairs: the first disables both buttons and the protocol fields, and
         /// the second re-enables the buttons. The fields come back only after a successful write.
         /// </summary>
-        public void ToogleBtnOk()
+        public void ToggleBtnOk()
         {
             m_btnOK.Enabled = !m_btnOK.Enabled;
             m_btn_OpenLabelTab.Enabled = !m_btn_OpenLabelTab.Enabled;
@@ -317,7 +317,7 @@ namespace MivoTor
             }
             else
             {
-                if(_writingSuccsessful)
+                if(_writingSuccessful)
                 {
                     m_grpB_Protocol.Enabled = !m_grpB_Protocol.Enabled;
                 }
@@ -339,7 +339,7 @@ namespace MivoTor
 
         private void WriteProgressForm_FormClosed(object sender, FormClosedEventArgs e)
         {
-            if (_writingSuccsessful)
+            if (_writingSuccessful)
             {
                 // If no log directory is set, ask once. If it is still empty afterwards, the entry
                 // is dropped.

@@ -174,9 +174,8 @@ namespace UpdateHandling
             frmMain.Close();
             IEPBWrapper.ActiveWait(1500, "after close");
             string strCmdFile = Path.Combine(Application.StartupPath, "Patch.cmd");
-            string strParams = strCmdFile;
             Process proc = new Process();
-            proc.StartInfo.FileName = strParams;
+            proc.StartInfo.FileName = strCmdFile;
             proc.StartInfo.WorkingDirectory = Application.StartupPath;
             proc.StartInfo.CreateNoWindow = true;
             proc.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
@@ -385,15 +384,15 @@ namespace UpdateHandling
                 {
                     Sftp sftp = new Sftp(Configuration.Instance.UpdateHost, Configuration.Instance.UpdateUser, Configuration.Instance.UpdatePWD);
                     sftp.Connect();
-                    string strTempTV = Path.GetTempFileName();
-                    sftp.Get(Configuration.Instance.UpdateVersion, strTempTV);
+                    string strTempVersionFile = Path.GetTempFileName();
+                    sftp.Get(Configuration.Instance.UpdateVersion, strTempVersionFile);
                     sftp.Close();
-                    StreamReader sr = new StreamReader(strTempTV);
+                    StreamReader sr = new StreamReader(strTempVersionFile);
                     m_strServerUpdateInfo = sr.ReadToEnd();
                     sr.Close();
                     sr.Dispose();
                     sr = null;
-                    File.Delete(strTempTV);
+                    File.Delete(strTempVersionFile);
                 }
 
                 if (m_strServerUpdateInfo != null && m_strServerUpdateInfo.Trim().Length > 0)

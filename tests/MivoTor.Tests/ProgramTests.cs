@@ -361,7 +361,7 @@ namespace MivoTor.Tests
 
             LogMain.createLog();
             m_program.Call("WriteIntoLogEntry");
-            FormWriteProgress progress = new FormWriteProgress(m_program.Form) { WritingSuccsessful = true };
+            FormWriteProgress progress = new FormWriteProgress(m_program.Form) { WritingSuccessful = true };
             progress.Show();
             progress.Close();
             Assert.Single(LogMain.getLogFromXml());
