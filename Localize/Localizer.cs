@@ -124,7 +124,7 @@ namespace Localize
 			{
 				// A literal backslash-n written in the XML entry becomes a real line break in the
 				// control text.
-				return xn.FirstChild.Value.ToString().Replace("\\n","\n");
+				return xn.FirstChild.Value.Replace("\\n","\n");
 			}
 			// Identifiers with no entry, or an entry with no child node, are shown unchanged.
 			return strIdent;
